@@ -1,0 +1,14 @@
+using System.Windows;
+using System.Windows.Media.Animation;
+using System.Windows.Interop;
+using System.Windows.Controls;
+
+
+
+using System.Windows.Media.Effects;
+namespace PrilaVik
+{
+    public partial class App : Application 
+    {
+    }
+}
