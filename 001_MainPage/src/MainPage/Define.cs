@@ -32,6 +32,12 @@ namespace MainPage
 
             internal static bool PlugDevice = false;
 
+            /// <summary>
+            /// What HIDFunction.GetDevice reads from a device: Start_Up and Get_OLD_Value read
+            /// the attributes and capabilities, Other reads nothing.
+            /// </summary>
+            internal enum Function { Start_Up, Get_OLD_Value, Other }
+
             
             //新增狀態訊息
             internal static string DeviceError = "DeviceError!!";

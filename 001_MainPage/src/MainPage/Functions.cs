@@ -13,7 +13,7 @@ namespace MainPage
     /// Static helpers for identifying devices, languages, HID feature I/O, raw input registration,
     /// key labels and registry settings.
     /// </summary>
-    class Functions
+    partial class Functions
     {
 
         #region Device Define

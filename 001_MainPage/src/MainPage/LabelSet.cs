@@ -1,4 +1,3 @@
-using Iris;
 
 using System.Drawing;
 using System.Windows.Controls;
@@ -76,6 +75,11 @@ namespace MainPage
             catch (ArgumentNullException)
             {
             }
+        }
+
+        internal static void SetImage(System.Windows.Controls.Image Control, Uri Source)
+        {
+            BackGround(Control, Source);
         }
 
         internal static void BackGround(System.Windows.Controls.Slider Control, Uri Source)

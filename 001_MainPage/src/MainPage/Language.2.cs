@@ -46,6 +46,14 @@ namespace MainPage
                     Lan = Convert.ToInt32(my.GetValue("Language").ToString());
                 }
             }
+            return LanguageColumn();
+        }
+
+        /// <summary>
+        /// The table column of the locale code in Lan.
+        /// </summary>
+        internal static int LanguageColumn()
+        {
             // Several locale codes can share one language number, such as 1031 and 2055, which
             // both give 7.
             switch (Lan)

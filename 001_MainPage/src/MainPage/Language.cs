@@ -13,7 +13,7 @@ namespace MainPage {
         /// column 2 is the text matched by the default lookups, and other columns are chosen by
         /// index in the EX methods.
         /// </summary>
-        static string[][] LanguageArray;        
+        internal static string[][] LanguageArray;        
 
        
         /// <summary>

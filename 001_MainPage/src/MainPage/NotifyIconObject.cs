@@ -1,7 +1,6 @@
 namespace MainPage
 {
     using GridStrip;
-    using HIDLib;
     using Microsoft.Win32;
     using System;
     using System.Diagnostics;
@@ -61,7 +60,7 @@ namespace MainPage
             SystemIcoMenu.BackColor = System.Drawing.Color.White;
             SystemIcoMenu.Renderer = new GridStripRenderer();
 
-            Exit.Text = Language.LanguageArray[0][9];
+            Exit.Text = Language.LanguageArray[9][0];
             Exit.Font = new System.Drawing.Font(Exit.Name, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
             Exit.Size = new System.Drawing.Size((int)(150.0 / M.M11), (int)(22.0 / M.M22));
             Exit.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -84,11 +83,11 @@ namespace MainPage
 
             if (isOSDEnabled())
             {
-                OSD.Text = Language.LanguageArray[0][208];
+                OSD.Text = Language.LanguageArray[208][0];
             }
             else
             {
-                OSD.Text = Language.LanguageArray[0][212];
+                OSD.Text = Language.LanguageArray[212][0];
             }
 
             OSD.Font = new System.Drawing.Font(Exit.Name, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
@@ -109,12 +108,12 @@ namespace MainPage
                 // APName.
                 if (rootFolder.GetTask(APName).Definition.RegistrationInfo.Description == APName)
                 {
-                    AppStart.Text = Language.LanguageArray[0][210];
+                    AppStart.Text = Language.LanguageArray[210][0];
                 }
             }
             catch (Exception)
             {
-                AppStart.Text = Language.LanguageArray[0][209];
+                AppStart.Text = Language.LanguageArray[209][0];
             }
 
 
@@ -124,7 +123,7 @@ namespace MainPage
             AppStart.Click -= AppStart_Click;
             AppStart.Click += new EventHandler(AppStart_Click);
 
-            Center.Text = Language.LanguageArray[0][211];
+            Center.Text = Language.LanguageArray[211][0];
             Center.Font = new System.Drawing.Font(AppStart.Name, (float)(10.0 / M.M11), AppStart.Font.Style, Center.Font.Unit);
             Center.Size = new System.Drawing.Size((int)(150.0 / M.M11), (int)(22.0 / M.M22));
             Center.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -210,7 +209,7 @@ namespace MainPage
                 if (rootFolder.GetTask(APName).Definition.RegistrationInfo.Description == APName)
                 {
                     rootFolder.DeleteTask(APName, 0);
-                    AppStart.Text = Language.LanguageArray[0][209];
+                    AppStart.Text = Language.LanguageArray[209][0];
                 }
             }
             catch (Exception)
@@ -247,7 +246,7 @@ namespace MainPage
                                         "",
                                         _TASK_LOGON_TYPE.TASK_LOGON_NONE,
                                         null);
-                AppStart.Text = Language.LanguageArray[0][210];
+                AppStart.Text = Language.LanguageArray[210][0];
             }
 
         }
@@ -293,7 +292,7 @@ namespace MainPage
             if (key.GetValue("OSD").ToString() == "TRUE")
             {
                 key.SetValue("OSD", "FALSE");
-                OSD.Text = Language.LanguageArray[0][208];
+                OSD.Text = Language.LanguageArray[208][0];
                 try
                 {
                     Process thisProc = Process.GetCurrentProcess();
@@ -319,7 +318,7 @@ namespace MainPage
                     key.SetValue("OSD", "TRUE");
                     // The helper is expected next to this executable.
                     Process.Start(System.Windows.Forms.Application.StartupPath + @"\IrisJPOSD.exe");
-                    OSD.Text = Language.LanguageArray[0][212];
+                    OSD.Text = Language.LanguageArray[212][0];
                 }
                 catch (SystemException)
                 {

@@ -12,7 +12,7 @@ namespace MainPage
     /// All state here is static, so every caller shares the same stopwatch and the same result
     /// field.
     /// </summary>
-    class Functions
+    partial class Functions
     {
         public Functions() { }
         //計數器

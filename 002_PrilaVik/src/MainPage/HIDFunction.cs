@@ -238,6 +238,81 @@ namespace MainPage
         }
 
         /// <summary>
+        /// Lists the supported mice as nine parallel columns: 0 the mouse interface path, 1 the
+        /// path of the same device's vendor interface (mi_01, or the mouse path when there is
+        /// none), 2 its feature report length, 3 its input report length, 4 the display name, 5
+        /// the product string, 6 the VID, 7 the PID and 8 the version, all in upper-case hex.
+        /// </summary>
+        internal static ArrayList[] ListForHidDevice()
+        {
+            ArrayList MousePaths = ListForMouseDevice() ?? new ArrayList();
+            ArrayList AllPaths = new ArrayList();
+            IntPtr DeviceInfoList = NativeMethods.SetupDiGetClassDevs(ref HID_GUID, null, IntPtr.Zero, NativeMethods.DIGCF_PRESENT | NativeMethods.DIGCF_DEVICEINTERFACE);
+            NativeMethods.DeviceInterfaceData DeviceInterfaceData = new NativeMethods.DeviceInterfaceData();
+            DeviceInterfaceData.Size = IntPtr.Size == 8 ? 32 : 28;
+            for (uint i = 0; NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, 0, ref HID_GUID, i, ref DeviceInterfaceData); i++)
+            {
+                AllPaths.Add(GetDevicePath(DeviceInfoList, ref DeviceInterfaceData));
+            }
+            NativeMethods.SetupDiDestroyDeviceInfoList(DeviceInfoList);
+
+            ArrayList[] Device = BuildDeviceColumns(MousePaths, DeviceSN, AllPaths);
+            for (int i = 0; Device[0].Count > i; i++)
+            {
+                GetDevice(Device[1][i], (int)Define.Function.Start_Up);
+                Device[2].Add(OpenCapabilities.FeatureReportByteLength);
+                Device[3].Add(OpenCapabilities.InputReportByteLength);
+                Device[5].Add(GetDeviceName(Device[0][i]) ?? "");
+            }
+            return Device;
+        }
+
+        /// <summary>
+        /// Fills columns 0, 1, 4, 6, 7 and 8 of ListForHidDevice from the mouse paths, their
+        /// versions (same order) and every HID path present. The name is the MouseDeviceName entry
+        /// whose PID and version both match.
+        /// </summary>
+        internal static ArrayList[] BuildDeviceColumns(ArrayList MousePaths, ArrayList Versions, ArrayList AllPaths)
+        {
+            ArrayList[] Device = new ArrayList[9];
+            for (int i = 0; Device.Length > i; i++) { Device[i] = new ArrayList(); }
+            for (int i = 0; MousePaths.Count > i; i++)
+            {
+                string Path = MousePaths[i].ToString();
+                string Lower = Path.ToLower();
+                string VID = Lower.Substring(Lower.IndexOf("vid_") + 4, 4);
+                string PID = Lower.Substring(Lower.IndexOf("pid_") + 4, 4);
+                string SN = Versions[i].ToString();
+                string HidPath = Path;
+                foreach (object Other in AllPaths)
+                {
+                    string OtherLower = (Other ?? "").ToString().ToLower();
+                    if (OtherLower.Contains("vid_" + VID) && OtherLower.Contains("pid_" + PID) && OtherLower.Contains("mi_01"))
+                    {
+                        HidPath = Other.ToString();
+                        break;
+                    }
+                }
+                string Name = "";
+                for (int j = 0; ShareCode.PIDAry.Length > j; j++)
+                {
+                    if (ShareCode.PIDAry[j] == PID && ShareCode.SNAry[j] == SN)
+                    {
+                        Name = ShareCode.MouseDeviceName[j];
+                        break;
+                    }
+                }
+                Device[0].Add(Path);
+                Device[1].Add(HidPath);
+                Device[4].Add(Name);
+                Device[6].Add(VID.ToUpper());
+                Device[7].Add(PID.ToUpper());
+                Device[8].Add(SN);
+            }
+            return Device;
+        }
+
+        /// <summary>
         /// 將符合的Keyboard裝置加入List
         /// </summary>
         internal static ArrayList ListForKeyboardDevice()

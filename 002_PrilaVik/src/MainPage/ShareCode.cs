@@ -1,7 +1,6 @@
 using Newtonsoft.Json.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using VidPidUsb;
 using Newtonsoft.Json.Serialization;
 using Newtonsoft.Json;
 

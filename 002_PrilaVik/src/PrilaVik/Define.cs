@@ -2,7 +2,7 @@ using System;
 
 namespace PrilaVik
 {
-    class Define
+    partial class Define
     {
         internal static String productName = "PelbeRex PLUS";
 

@@ -66,7 +66,7 @@ namespace PrilaVik
         }
     }
 
-    public class Define
+    public partial class Define
     {
         public static FsItemWidth wFsItemWidth = new FsItemWidth(90, 60, 90);
 
@@ -114,14 +114,6 @@ namespace PrilaVik
         public const string COMPANY_2 = "範例公司";
         public const string VENDOR_NAME = "EXAMPLEVENDOR";
 
-        /// <summary>
-        /// One file per genre, nine in all. The array is indexed by the current activity and by a
-        /// synced record's type, so only indexes 0 to 8 are valid. Adding an entry also widens the
-        /// range savingRecordAsStatFile accepts.
-        /// </summary>
-        public static string[] StatFileName = { "ST.ATT", "ST1.ATT", "ST2.ATT", "ST3.ATT",  
-                                                "ST4.ATT", "ST5.ATT", "ST6.ATT", "ST7.ATT", 
-                                                "ST8.ATT",};
     }
 
     #endregion

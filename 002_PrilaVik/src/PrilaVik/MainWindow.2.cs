@@ -7,9 +7,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using System.Windows.Controls;
-using PrilaVik.taskman;
-using PrilaVik.Logic.Database;
-using RawInput_dll;
 using Newtonsoft.Json;
 
 
