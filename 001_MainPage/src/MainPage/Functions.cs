@@ -908,7 +908,7 @@ namespace MainPage
 
         /// <summary>
         /// Creates the path one level at a time and writes Key=Value. For model "Iris ミク" the
-        /// subkey sits directly under Tt eSPORTS; every other model goes under GAMING MOUSE.
+        /// subkey sits directly under PelbeRex; every other model goes under GAMING MOUSE.
         /// Returns false only on a SystemException.
         /// </summary>
         internal static bool SetRegSetting(string Key, string Value, string Model)
@@ -917,14 +917,14 @@ namespace MainPage
             {
                 if (Model != "Iris ミク")
                 {
-                    Registry.CurrentUser.OpenSubKey("Software", true).CreateSubKey("Tt eSPORTS");
-                    Registry.CurrentUser.OpenSubKey("Software", true).OpenSubKey("Tt eSPORTS", true).CreateSubKey("GAMING MOUSE");
-                    Registry.CurrentUser.OpenSubKey("Software", true).OpenSubKey("Tt eSPORTS", true).OpenSubKey("GAMING MOUSE", true).CreateSubKey(Model).SetValue(Key, Value);
+                    Registry.CurrentUser.OpenSubKey("Software", true).CreateSubKey("PelbeRex");
+                    Registry.CurrentUser.OpenSubKey("Software", true).OpenSubKey("PelbeRex", true).CreateSubKey("GAMING MOUSE");
+                    Registry.CurrentUser.OpenSubKey("Software", true).OpenSubKey("PelbeRex", true).OpenSubKey("GAMING MOUSE", true).CreateSubKey(Model).SetValue(Key, Value);
                 }
                 else
                 {
-                    Registry.CurrentUser.OpenSubKey("Software", true).CreateSubKey("Tt eSPORTS");
-                    Registry.CurrentUser.OpenSubKey("Software", true).OpenSubKey("Tt eSPORTS", true).CreateSubKey(Model).SetValue(Key, Value);
+                    Registry.CurrentUser.OpenSubKey("Software", true).CreateSubKey("PelbeRex");
+                    Registry.CurrentUser.OpenSubKey("Software", true).OpenSubKey("PelbeRex", true).CreateSubKey(Model).SetValue(Key, Value);
                 }
             }
             catch (SystemException)

@@ -20,7 +20,7 @@ using ToolTip = System.Windows.Forms.ToolTip;
 
 namespace PrilaVik
 {
-    public partial class MainWindow : System.Windows.Window, INotifyPropertyChanged, System.Windows.Markup.IComponentConnector
+    public partial class MainWindow : System.Windows.Window, INotifyPropertyChanged
     {
 
         /// <summary>

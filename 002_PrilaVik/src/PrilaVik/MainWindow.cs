@@ -16,7 +16,7 @@ using System.Windows.Threading;
 
 namespace PrilaVik
 {
-    public partial class MainWindow : Window, INotifyPropertyChanged, IComponentConnector
+    public partial class MainWindow : Window, INotifyPropertyChanged
     {
         /// <summary>
         /// Sets every caption on the activity page from the loaded translation tables. Each control
