@@ -10,5 +10,10 @@ namespace PrilaVik
 {
     public partial class App : Application 
     {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            new MainWindow().Show();
+        }
     }
 }

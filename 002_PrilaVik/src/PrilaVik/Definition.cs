@@ -40,6 +40,28 @@ namespace PrilaVik
         kSettingSyncTime,
     };
 
+    /// <summary>
+    /// Indexes into the message list (Languages.m_Messages).
+    /// </summary>
+    public enum kMessageID
+    {
+        LESS_THAN_2MINS = 4,
+    };
+
+    public enum LanguageCodes
+    {
+        EnterComment = 14,
+    };
+
+    /// <summary>
+    /// The AlterType of ShowAlterMessage: 1 offers ABORT (back to the start page) or OK (back to
+    /// the recording).
+    /// </summary>
+    public enum kMessageForm
+    {
+        FORM_COMMON_POPUP = 1,
+    };
+
     #endregion
 
     #region Definitions

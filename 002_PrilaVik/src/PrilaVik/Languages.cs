@@ -119,6 +119,9 @@ namespace PrilaVik
                         m_LanguageText = kText_English;
                     }
                     break;
+                case kLang_English:
+                    m_LanguageText = kText_English;
+                    break;
                 case kLang_Czech:
                     m_LanguageText = kText_Czech;
                     break;

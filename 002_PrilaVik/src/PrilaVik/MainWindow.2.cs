@@ -26,7 +26,7 @@ namespace PrilaVik
         {
             try
             {
-                APIV2ActiveResult result = eSPORTSAPI.postingActivityRecord(buildingCurrentActivityRecord());
+                APIV2ActiveResult result = eSPORTSAPI.postingActivityRecord(buildingActivityRecord());
                 if (result.ConnectFailure)
                 {
                     ShowErrorMessage(languageManager.m_Messages[9].ToString(), null);
@@ -587,7 +587,7 @@ namespace PrilaVik
                     // sent.
                     if (MESSAGE.Text.Equals(languageManager.m_Messages[14].ToString()))
                         msg = null;
-                    APIV2ActiveResult result = eSPORTSAPI.postChatMessage
+                    APIV2MessageResult result = eSPORTSAPI.postChatMessage
                         (g_UserID, getFriendID(g_nSelectedFriend), msg);
                     if (result.IsCommandSuccess())
                     {

@@ -740,6 +740,7 @@ namespace PrilaVik
         //화면 요소의 이벤트 연결.
         public void InitializeComponent()
         {
+            placingControls();
             Loaded += Window_Loaded;
 
             passwordBox.KeyDown += OnKeyDownHandler;
