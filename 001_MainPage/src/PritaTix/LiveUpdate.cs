@@ -9,6 +9,17 @@ namespace PritaTix
 {
     internal class LiveUpdate
     {
+        /// <summary>
+        /// The setting SERVER_BASE_URL (an environment variable) points the update check at that
+        /// server; without it the URL stays as written.
+        /// </summary>
+        static LiveUpdate()
+        {
+            string server = Environment.GetEnvironmentVariable("SERVER_BASE_URL");
+            if (!string.IsNullOrEmpty(server))
+                getVersionV1Url = server.TrimEnd('/') + new Uri(getVersionV1Url).AbsolutePath;
+        }
+
         internal static string encodingUrlBase64(string Data)
         {
             return Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Data)).Replace("=", string.Empty).Replace('+', '-').Replace('/', '_');

@@ -591,6 +591,7 @@ namespace PritaTix
                 processOSD = startingProgram("IrisJPOSD.exe");
             }
             this.LinkToProgram.Start();
+            liveUpdatingSoftwareVersion();
 
             Activate();
         }
@@ -705,7 +706,7 @@ namespace PritaTix
             }
             else if (bt.Name == "Statistics")
             {
-                processSTATISTICS = startingProgram("PelbeRex PLUS+.exe");//開啟PLUS+
+                processSTATISTICS = startingProgram(MainPage.Define.appSTATISTIC);//開啟PLUS+
             }
         }
         #endregion

@@ -4,6 +4,22 @@ namespace PrilaVik
 {
     partial class Define
     {
+        /// <summary>
+        /// The setting SERVER_BASE_URL (an environment variable such as http://localhost:8650)
+        /// points the service and geo-location URLs at that server; without it they stay as written.
+        /// </summary>
+        static Define()
+        {
+            string server = Environment.GetEnvironmentVariable("SERVER_BASE_URL");
+            if (string.IsNullOrEmpty(server)) return;
+            foreach (System.Reflection.FieldInfo field in typeof(Define).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+            {
+                string url = field.GetValue(null) as string;
+                if (url != null && (url.StartsWith("http://plus.gamestats.example/") || url.StartsWith("http://freegeoip.net/")))
+                    field.SetValue(null, server.TrimEnd('/') + url.Substring(url.IndexOf('/', "http://".Length)));
+            }
+        }
+
         internal static String productName = "PelbeRex PLUS";
 
         internal static string[] StatFileName = new string[] {
