@@ -110,6 +110,7 @@ namespace PrilaVik
         /// </summary>
         private void placingControls()
         {
+            Title = Define.productName + "+";   // the title that a second instance looks for
             Content = Main;
             WebPopup.Child = WEBBROWER;
             foreach (string entry in kLayout)
