@@ -591,7 +591,8 @@ namespace PritaTix
                 processOSD = startingProgram("IrisJPOSD.exe");
             }
             this.LinkToProgram.Start();
-            liveUpdatingSoftwareVersion();
+            // The update check waits on the network, so it runs beside the UI thread.
+            new Thread(liveUpdatingSoftwareVersion) { IsBackground = true }.Start();
 
             Activate();
         }
