@@ -56,5 +56,30 @@ namespace Tests
             Assert.Equal(7, Language.LanguageColumn());
             Language.LanguageSelect(1033, false);
         }
+
+        /// <summary>
+        /// The tray's OSD item offers the switch to the other state, at start and after a click.
+        /// </summary>
+        [Fact]
+        public void OsdItemOffersTheOtherState()
+        {
+            LoadTable();
+            Language.LanguageSelect(1033, false);
+            Assert.Equal("OSD Off", Language.OSDMenuText(true));
+            Assert.Equal("OSD On", Language.OSDMenuText(false));
+        }
+
+        /// <summary>
+        /// The language the settings dialog saves is the one read back at the next start.
+        /// </summary>
+        [Fact]
+        public void SavedLanguageComesBackAtStart()
+        {
+            Language.LanguageSelect(1041, true);
+            Language.Lan = 1033;
+            Language.LanguageReturn();
+            Assert.Equal(1041, Language.Lan);
+            Language.LanguageSelect(1033, true);
+        }
     }
 }

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using MainPage;
+using Microsoft.Win32;
 
 namespace Iris
 {
@@ -17,6 +18,7 @@ namespace Iris
         public delegate void LanguageCallBack(int Old, int New);
 
         internal const byte CommandProfile = 0x0C;
+        internal const string LinkModel = "Iris JP";
         static readonly int[] Locales = { 1033, 1028, 2052, 1029, 1036, 1031, 1040, 1041, 1042, 1045, 1046, 1049, 3082, 1055, 1054 };
         static readonly string[] LocaleNames = { "English", "繁體中文", "简体中文", "Čeština", "Français", "Deutsch", "Italiano", "日本語", "한국어", "Polski", "Português", "Русский", "Español", "Türkçe", "ไทย" };
 
@@ -30,6 +32,30 @@ namespace Iris
             InitializeComponent();
             ProfileTimer.Interval = new TimeSpan(0, 0, 2);
             ProfileTimer.Tick += (s, e) => ShowProfile();
+            AddingLinkRows();
+        }
+
+        /// <summary>
+        /// One row per profile: the switch and the name of the program (its process name) that
+        /// selects the profile while it has the focus. Each change is stored under GAMING
+        /// MOUSE\Iris JP as ProfileNLinkON ("TRUE" or "FALSE") and ProfileNLinkName, where the main
+        /// window's link check reads them.
+        /// </summary>
+        private void AddingLinkRows()
+        {
+            RegistryKey Key = Registry.CurrentUser.OpenSubKey(@"Software\PelbeRex\GAMING MOUSE\" + LinkModel);
+            for (int i = 0; i < 10; i++)
+            {
+                string NameValue = "Profile" + i + "LinkName", OnValue = "Profile" + i + "LinkON";
+                TextBox App = new TextBox { Width = 160, Text = Key == null ? "" : (Key.GetValue(NameValue) ?? "").ToString() };
+                CheckBox Link = new CheckBox { Content = (i + 1).ToString(), IsChecked = Key != null && (Key.GetValue(OnValue) ?? "").ToString() == "TRUE" };
+                App.TextChanged += (s, e) => Functions.SetRegSetting(NameValue, App.Text.Trim(), LinkModel);
+                Link.Click += (s, e) => Functions.SetRegSetting(OnValue, Link.IsChecked == true ? "TRUE" : "FALSE", LinkModel);
+                StackPanel Row = new StackPanel { Orientation = Orientation.Horizontal };
+                Row.Children.Add(Link);
+                Row.Children.Add(App);
+                LinkList.Children.Add(Row);
+            }
         }
 
         public void SetLanCallBack(LanguageCallBack CallBack)

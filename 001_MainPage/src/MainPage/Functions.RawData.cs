@@ -10,8 +10,9 @@ namespace MainPage
         /// Reads the WM_INPUT report that lParam names. Index 0 holds the header (size, type,
         /// device handle, wParam), 1 the mouse fields (button data, button flags, flags, buttons,
         /// raw buttons, last X, last Y, extra), 2 the keyboard fields (make code, flags, reserved,
-        /// virtual key, message, extra), 3 the HID sizes (size, count) and 4 the HID report bytes.
-        /// Only the list of the report's type is filled beside the header.
+        /// virtual key, message, extra), 3 the HID sizes (size, count) and 4 the report's data
+        /// bytes: the HID report, or the mouse or keyboard block. Of 1 to 3, only the list of the
+        /// report's type is filled.
         /// </summary>
         internal static ArrayList[] GetRawData(IntPtr lParam)
         {
@@ -75,6 +76,10 @@ namespace MainPage
                 Data[3].Add(SizeHid);
                 Data[3].Add(Count);
                 for (long i = Header + 8; i < Raw.Length && i < Header + 8 + (long)SizeHid * Count; i++) { Data[4].Add(Raw[i]); }
+            }
+            if (Type != (uint)eRIM_TYPE.HID)
+            {
+                for (int i = Header; i < Raw.Length; i++) { Data[4].Add(Raw[i]); }
             }
             return Data;
         }

@@ -50,6 +50,15 @@ namespace MainPage
         }
 
         /// <summary>
+        /// The tray's OSD item offers the other state: "OSD Off" (row 212) while the OSD is on,
+        /// "OSD On" (row 208) while it is off.
+        /// </summary>
+        internal static string OSDMenuText(bool On)
+        {
+            return LanguageArray[On ? 212 : 208][0];
+        }
+
+        /// <summary>
         /// The table column of the locale code in Lan.
         /// </summary>
         internal static int LanguageColumn()

@@ -81,14 +81,7 @@ namespace MainPage
             MouseX.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             MouseX.ForeColor = System.Drawing.Color.Black;
 
-            if (isOSDEnabled())
-            {
-                OSD.Text = Language.LanguageArray[208][0];
-            }
-            else
-            {
-                OSD.Text = Language.LanguageArray[212][0];
-            }
+            OSD.Text = Language.OSDMenuText(isOSDEnabled());
 
             OSD.Font = new System.Drawing.Font(Exit.Name, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
             OSD.Size = new System.Drawing.Size((int)(150.0 / M.M11), (int)(22.0 / M.M22));
@@ -292,7 +285,7 @@ namespace MainPage
             if (key.GetValue("OSD").ToString() == "TRUE")
             {
                 key.SetValue("OSD", "FALSE");
-                OSD.Text = Language.LanguageArray[208][0];
+                OSD.Text = Language.OSDMenuText(false);
                 try
                 {
                     Process thisProc = Process.GetCurrentProcess();
@@ -318,7 +311,7 @@ namespace MainPage
                     key.SetValue("OSD", "TRUE");
                     // The helper is expected next to this executable.
                     Process.Start(System.Windows.Forms.Application.StartupPath + @"\IrisJPOSD.exe");
-                    OSD.Text = Language.LanguageArray[212][0];
+                    OSD.Text = Language.OSDMenuText(true);
                 }
                 catch (SystemException)
                 {

@@ -98,6 +98,8 @@ namespace PritaTix
             // ShowChildWindow.
             Iris.Visibility = System.Windows.Visibility.Hidden;
             Main.Children.Add(Iris);
+            Grid.SetRow(Iris, 4);
+            Grid.SetColumnSpan(Iris, 4);
             Device1.Checked += new RoutedEventHandler(this.RadioButton_Checked);
             Device2.Checked += new RoutedEventHandler(this.RadioButton_Checked);
             Device3.Checked += new RoutedEventHandler(this.RadioButton_Checked);
@@ -213,6 +215,7 @@ namespace PritaTix
             InitializeComponent();
             //讀取語言檔案
             HIDLib.Language.LoadLanguageFile();
+            HIDLib.Language.LanguageReturn();
 
             HIDLib.Language.SetLanguage(Main.Children, 1033, HIDLib.Language.Lan);
             Iris.UpdateUILanguage(1033, HIDLib.Language.Lan);
@@ -469,6 +472,7 @@ namespace PritaTix
             {
                 MOUSE.Visibility = Visibility.Visible;
                 MACRO.Visibility = Visibility.Visible;
+                Statistics.Visibility = Visibility.Visible;
                 Message.Visibility = Visibility.Hidden;
                 // At most four buttons exist. The default case covers four or more devices and
                 // shows only the first four.
@@ -1312,8 +1316,8 @@ namespace PritaTix
         /// <summary>
         /// Finds the process that owns the foreground window. For each device with PID 0x1019, it
         /// reads the profile links stored under the "Iris JP" key. If a link for that process is
-        /// turned on, Iris switches to the linked profile, but only when the focused application
-        /// has changed since the last check.
+        /// turned on, Iris switches to the linked profile and the OSD is told its number, but only
+        /// when the focused application has changed since the last check.
         /// </summary>
         private void LinkFunction()
         {
@@ -1344,7 +1348,10 @@ namespace PritaTix
                             if ((LinkData[1] == "TRUE"))
                             {
                                 if (CurrentApp != NowApp)
+                                {
                                     Iris.switchingUIProfile((byte)Convert.ToByte(LinkData[2]));
+                                    SendProfileNumber(Convert.ToInt32(LinkData[2]));
+                                }
                              }
                             else
                             {   

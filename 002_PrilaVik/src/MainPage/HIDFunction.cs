@@ -238,7 +238,8 @@ namespace MainPage
         }
 
         /// <summary>
-        /// Lists the supported mice as nine parallel columns: 0 the mouse interface path, 1 the
+        /// Lists the supported mice, and the mice of the Iris page in any version, as nine
+        /// parallel columns: 0 the mouse interface path, 1 the
         /// path of the same device's vendor interface (mi_01, or the mouse path when there is
         /// none), 2 its feature report length, 3 its input report length, 4 the display name, 5
         /// the product string, 6 the VID, 7 the PID and 8 the version, all in upper-case hex.
@@ -255,6 +256,15 @@ namespace MainPage
                 AllPaths.Add(GetDevicePath(DeviceInfoList, ref DeviceInterfaceData));
             }
             NativeMethods.SetupDiDestroyDeviceInfoList(DeviceInfoList);
+            foreach (object Path in AllPaths)
+            {
+                string Lower = (Path ?? "").ToString().ToLower();
+                if (Lower.Contains("vid_" + ShareCode.IrisVID) && Lower.Contains("mi_00") && !MousePaths.Contains(Path) && Array.Exists(ShareCode.IrisPIDAry, PID => Lower.Contains("pid_" + PID)))
+                {
+                    MousePaths.Add(Path);
+                    DeviceSN.Add(String.Format("{0:X4}", GetDevice(Path, (int)Define.Function.Start_Up).VersionNumber));
+                }
+            }
 
             ArrayList[] Device = BuildDeviceColumns(MousePaths, DeviceSN, AllPaths);
             for (int i = 0; Device[0].Count > i; i++)
@@ -270,7 +280,7 @@ namespace MainPage
         /// <summary>
         /// Fills columns 0, 1, 4, 6, 7 and 8 of ListForHidDevice from the mouse paths, their
         /// versions (same order) and every HID path present. The name is the MouseDeviceName entry
-        /// whose PID and version both match.
+        /// whose PID and version both match, else IrisName for a mouse of the Iris page.
         /// </summary>
         internal static ArrayList[] BuildDeviceColumns(ArrayList MousePaths, ArrayList Versions, ArrayList AllPaths)
         {
@@ -301,6 +311,10 @@ namespace MainPage
                         Name = ShareCode.MouseDeviceName[j];
                         break;
                     }
+                }
+                if (Name == "" && VID == ShareCode.IrisVID && Array.IndexOf(ShareCode.IrisPIDAry, PID) >= 0)
+                {
+                    Name = ShareCode.IrisName;
                 }
                 Device[0].Add(Path);
                 Device[1].Add(HidPath);

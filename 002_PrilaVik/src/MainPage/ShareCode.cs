@@ -28,6 +28,12 @@ namespace MainPage
         "PelbeRex Level 10M Hybrid", "PelbeRex Level 10M Hybrid", "PelbeRex Level 10M Wireless",
         "Ventus" , "Ventus X" , "Ventus Z" , "Ventus R" , "Ventus X Plus" ,  "Level 10 M AIR" ,  "Ventus X Optixal" , "Ventus X Plus" ,
         "Nemesis Switch" };
+        /// <summary>
+        /// The mice that PritaTix's Iris page binds, listed by its device scan in any version.
+        /// </summary>
+        internal static string IrisVID = "264a";
+        internal static string[] IrisPIDAry = new string[] { "1019", "1017" };
+        internal static string IrisName = "Iris";
         internal static string[] MouseDeviceOriginalName = new string[] { "PelbeRex Level 10 M Wireless mouse", "PelbeRex Level 10 M Wireless Receiver", "PelbeRex Nemesis Switch" };
         /// <summary>
         /// Paired by index with KeyboardSNAry and KeyboardDeviceName.
