@@ -11,6 +11,7 @@ using ActivityRecord = PrilaVik::PrilaVik.ActivityRecord;
 using Active = PrilaVik::PrilaVik.Active;
 using Detail = PrilaVik::PrilaVik.Detail;
 using syncData = PrilaVik::PrilaVik.syncData;
+using Macro = PrilaVik::MainPage.Macro;
 
 namespace Tests
 {
@@ -157,6 +158,18 @@ namespace Tests
             RegistryManager again = new RegistryManager();
             again.initializeApplicationRegistries();
             Assert.Equal("me@example.com", again.GetValue("UserEmailTest"));
+        }
+
+        /// <summary>
+        /// A key with no label gets a number that the recording's range check skips, so it can't
+        /// stop the recording; a labelled key keeps its HID usage.
+        /// </summary>
+        [Fact]
+        public void KeyWithoutLabelIsSkippedByTheRecording()
+        {
+            LanguageTests.LoadTable();
+            Assert.True(Convert.ToInt32(Macro.KeyStroke(0x07, 0, 0, 0x100).No, 16) < 0);
+            Assert.Equal("04", Macro.KeyStroke(0x41, 0, 0, 0x100).No);
         }
     }
 }

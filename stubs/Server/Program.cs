@@ -1,7 +1,8 @@
 // Stand-in for the online services that the two programs call: the activity service under
 // /api_v2/ (members, social sign-in, countries and cities, version, friends, messages, activities,
 // sync), the geo-location service (/json/), pictures (/public/upload/), the update download
-// (/download/*.zip) and the update check of PritaTix (/download/getVersionV1/). Everything is kept
+// (/download/*.zip), the update check of PritaTix (/download/getVersionV1/) and a plain
+// forgot-password page (/en/site/forgetPwd). Everything is kept
 // in memory while it runs. The social sign-in is a plain handler: the id and e-mail that the
 // program sends are taken as signed in. Every other registered member counts as a friend.
 //   StubServer.exe [port] [PrilaVik version] [PritaTix version]   (defaults: 8650 V1.0.5 1.0000)
@@ -91,6 +92,11 @@ namespace StubServer
                 return PlaceholderPng();
             if (path.StartsWith("/download/") && path.EndsWith(".zip"))
                 return SetupZip();
+            if (path.EndsWith("/site/forgetPwd"))
+            {
+                response.ContentType = "text/html; charset=utf-8";
+                return Encoding.UTF8.GetBytes("<html><body><h1>Forgot password</h1><p>This stand-in server sends no e-mail.</p></body></html>");
+            }
             object answer;
             if (path.StartsWith("/download/getVersionV1"))
                 answer = UpdateCheck(form);

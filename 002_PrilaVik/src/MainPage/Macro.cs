@@ -27,8 +27,7 @@ namespace MainPage
         }
 
         /// <summary>
-        /// Reads the keyboard report of a WM_INPUT message. A key with no label gives an empty
-        /// number, which callers cannot parse as a key.
+        /// Reads the keyboard report of a WM_INPUT message.
         /// </summary>
         internal static Macrox RecordMacro(IntPtr hwnd, int Msg, IntPtr wParam, IntPtr lParam)
         {
@@ -37,13 +36,14 @@ namespace MainPage
         }
 
         /// <summary>
-        /// Flags bit 0 is RI_KEY_BREAK, set when the key goes up.
+        /// Flags bit 0 is RI_KEY_BREAK, set when the key goes up. A key with no label gets the
+        /// number FFFFFFFF, which parses to -1, so the callers' range check skips it.
         /// </summary>
         internal static Macrox KeyStroke(int VirtualKey, int MakeCode, int Flags, int Message)
         {
             string[] Key = Functions.RetuenKeyboardHScanCode(VirtualKey, MakeCode, Flags, Message);
             Macrox Data = new Macrox();
-            Data.No = Key[1] ?? "";
+            Data.No = string.IsNullOrEmpty(Key[1]) ? "FFFFFFFF" : Key[1];
             Data.Button = Key[0] ?? "";
             Data.Action = (Flags & 1) == 0 ? "Press" : "Release";
             return Data;

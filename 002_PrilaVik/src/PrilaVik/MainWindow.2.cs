@@ -26,7 +26,7 @@ namespace PrilaVik
         {
             try
             {
-                APIV2ActiveResult result = eSPORTSAPI.postingActivityRecord(buildingActivityRecord());
+                APIV2ActiveResult result = eSPORTSAPI.postingActivityRecord(buildingCurrentActivityRecord());
                 if (result.ConnectFailure)
                 {
                     ShowErrorMessage(languageManager.m_Messages[9].ToString(), null);

@@ -350,13 +350,13 @@ namespace PrilaVik
 
         #region 統計作業
         /// <summary>
-        /// The user id is read from the registry under g_UserID. Downloaded records are written
+        /// The logged-in member's id is sent. Downloaded records are written
         /// only when the command succeeds. All boards are reloaded either way, so the local files
         /// show even when sync fails.
         /// </summary>
         public void buildingActivities()
         {
-            APIV2SyncResult result = eSPORTSAPI.syncAll(new syncData() { m_id = registryManager.GetValue(g_UserID) as string });
+            APIV2SyncResult result = eSPORTSAPI.syncAll(new syncData() { m_id = g_UserID });
             if (result.IsCommandSuccess())
             {
                 savingAllRecordsAsFiles(result.Data);

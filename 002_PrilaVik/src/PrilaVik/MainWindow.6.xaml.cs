@@ -17,6 +17,17 @@ namespace PrilaVik
     public partial class MainWindow : Window, INotifyPropertyChanged
     {
         /// <summary>
+        /// The record of the recording just made: the stats labels are filled from its own data,
+        /// then the summary is built from them.
+        /// </summary>
+        public ActivityRecord buildingCurrentActivityRecord()
+        {
+            byte[] current = collectingDeviceData();
+            showDeviceStatRecords(ref current);
+            return buildingActivityRecord();
+        }
+
+        /// <summary>
         /// Reads the summary straight from the stats labels as they are shown, so it has to run on
         /// the UI thread after those labels are updated.
         /// </summary>

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media;
+using System.Windows.Shapes;
 
 namespace PrilaVik
 {
@@ -16,15 +17,17 @@ namespace PrilaVik
     public partial class MainWindow : Window, INotifyPropertyChanged
     {
         /// <summary>
-        /// Each entry names a parent panel, then its children in the order they are drawn.
+        /// Each entry names a parent panel, then its children in the order they are drawn. Each
+        /// child gets its own cell of the parent's grid; children joined by "|" share one cell,
+        /// as pages that replace each other, popups over them and the lines of a chart do.
         /// </summary>
         private static readonly string[] kLayout =
         {
-            "Main: Login PageSettings PageStart PageMouse PageKeyboardSet_KB PageKeyboard PageStatistics " +
-                "PageActivies PageActivity PageFriends Tab MainButtons SavePopup ErrorPopup AlterPopup " +
-                "WebPopup WaitingPopup noDevice LockAP",
-            "Login: Login_C1 Login_C2 Login_C3",
-            "Login_C1: userTitle user passwordBox passwordTitle LOGINB FBB TWB SWB FPB SUB",
+            "Main: MainButtons Tab Login|PageSettings|PageStart|PageMouse|PageKeyboardSet_KB|PageKeyboard|" +
+                "PageStatistics|PageActivies|PageActivity|PageFriends|noDevice|SavePopup|ErrorPopup|AlterPopup|" +
+                "WebPopup|WaitingPopup|LockAP",
+            "Login: Login_C1|Login_C2|Login_C3",
+            "Login_C1: userTitle user passwordTitle passwordBox LOGINB FBB TWB SWB FPB SUB",
             "Login_C2: email SUBMIT forgotPassword enterMail",
             "Login_C3: FBB3 TWB3 SWB3 LOGIN3 SUB3 SIGNUP",
             "PageSettings: MY_ACCOUNT ABOUT SEMAIL MEASUREMENT_UNIT MEASUREMENT_CM MEASUREMENT_INCH FULL_NAME " +
@@ -69,7 +72,7 @@ namespace PrilaVik
                 "SPG_MOUSE_CLICK SPG_MCLICK SPG_MOUSE_MOVE SPG_KEYBOARD SPG_KEYBOARD_CLICK SPG_KCLICK StOTHERS " +
                 "OTHERS_TIME OTHERS_DATE OTHERS_MOUSE OTHERS_MOUSE_CLICK OTHERS_MCLICK OTHERS_MOUSE_MOVE " +
                 "OTHERS_KEYBOARD OTHERS_KEYBOARD_CLICK OTHERS_KCLICK",
-            "PageActivity: PageActivityHeader PageActivityStat PageActivitySplits PageActivityCharts " +
+            "PageActivity: PageActivityHeader PageActivityStat|PageActivitySplits|PageActivityCharts " +
                 "PageActivityFoot",
             "PageActivityHeader: ActivitiesBar ActivitesBarIcon SplitsTitle TIME ActivityTime CURRENT " +
                 "ActivityAPM Splits Charts",
@@ -84,16 +87,16 @@ namespace PrilaVik
             "MouseActivity: MOUSE_AREA2 ActivityMouseDataList",
             "KeyboardActivity: KEYBOARD_AREA2 ActivityKeyboardDataList",
             "PageActivityCharts: MouseActivity_Copy KeyboardActivity_Copy",
-            "MouseActivity_Copy: MOUSE_AREA ClickChar MouseClickChart Chart Min_Click MoveChar MouseMoveChart " +
+            "MouseActivity_Copy: MOUSE_AREA ClickChar MouseClickChart|Chart Min_Click MoveChar MouseMoveChart " +
                 "Min_Move",
-            "Chart: MouseCharLine1 MouseCharLine2 MouseCharLine3 MouseCharLine4 MouseCharLine5 MouseCharLine6 " +
-                "MouseCharLine7 MouseCharLine8 MouseCharLine9 MouseCharLine10",
+            "Chart: MouseCharLine1|MouseCharLine2|MouseCharLine3|MouseCharLine4|MouseCharLine5|MouseCharLine6|" +
+                "MouseCharLine7|MouseCharLine8|MouseCharLine9|MouseCharLine10",
             "MouseMoveChart: MotionChart",
-            "KeyboardActivity_Copy: KEYBOARD_AREA KClickChar KeyboardClickChart KeyboardCharLine1 " +
-                "KeyboardCharLine2 KeyboardCharLine3 KeyboardCharLine4 KeyboardCharLine5 KeyboardCharLine6 " +
-                "KeyboardCharLine7 KeyboardCharLine8 KeyboardCharLine9 KeyboardCharLine10 Min_KClick",
+            "KeyboardActivity_Copy: KEYBOARD_AREA KClickChar KeyboardClickChart|KeyboardCharLine1|" +
+                "KeyboardCharLine2|KeyboardCharLine3|KeyboardCharLine4|KeyboardCharLine5|KeyboardCharLine6|" +
+                "KeyboardCharLine7|KeyboardCharLine8|KeyboardCharLine9|KeyboardCharLine10 Min_KClick",
             "PageActivityFoot: BtnDeleteEntry BtnReShare",
-            "PageFriends: MessgaeText BtnDeleteFriend BtnSearchFriend BtnRefresh ContentFriends " +
+            "PageFriends: MessgaeText BtnDeleteFriend BtnSearchFriend BtnRefresh ContentFriends|" +
                 "ContentSocialClub",
             "ContentFriends: MESSAGE BtnSend FriendsList MessagesList",
             "ContentSocialClub: WebIONear WebIOFB WebIOSINA WebIOTEN WebIOCONTACT ContactList",
@@ -107,6 +110,9 @@ namespace PrilaVik
 
         /// <summary>
         /// Puts every control created in MainWindow.7 under its parent and Main into the window.
+        /// A Grid parent gets one column for up to three cells and a square of columns above
+        /// that; the page area of Main takes the rest of the window. MessagesList sits in a
+        /// ScrollViewer, which the message list scrolls to its end.
         /// </summary>
         private void placingControls()
         {
@@ -115,11 +121,53 @@ namespace PrilaVik
             WebPopup.Child = WEBBROWER;
             foreach (string entry in kLayout)
             {
-                string[] names = entry.Split(new[] { ' ', ':' }, StringSplitOptions.RemoveEmptyEntries);
-                Panel parent = (Panel)controlByName(names[0]);
-                for (int i = 1; i < names.Length; i++)
-                    parent.Children.Add((UIElement)controlByName(names[i]));
+                string[] cells = entry.Split(new[] { ' ', ':' }, StringSplitOptions.RemoveEmptyEntries);
+                Panel parent = (Panel)controlByName(cells[0]);
+                Grid grid = parent as Grid;
+                int columns = cells.Length - 1 <= 3 ? 1 : (int)Math.Ceiling(Math.Sqrt(cells.Length - 1));
+                for (int i = 0; grid != null && i < columns; i++)
+                    grid.ColumnDefinitions.Add(new ColumnDefinition());
+                for (int i = 1; i < cells.Length; i++)
+                {
+                    if (grid != null && (i - 1) % columns == 0)
+                        grid.RowDefinitions.Add(new RowDefinition { Height = parent == Main && i == cells.Length - 1 ? new GridLength(1, GridUnitType.Star) : GridLength.Auto });
+                    foreach (string name in cells[i].Split('|'))
+                    {
+                        UIElement child = (UIElement)controlByName(name);
+                        if (child == MessagesList)
+                            child = new ScrollViewer { Content = MessagesList, Height = 300 };
+                        Grid.SetRow(child, (i - 1) / columns);
+                        Grid.SetColumn(child, (i - 1) % columns);
+                        parent.Children.Add(child);
+                    }
+                }
             }
+            SavePopup.Visibility = ErrorPopup.Visibility = AlterPopup.Visibility = Visibility.Hidden;
+            MEASUREMENT_CM.GroupName = MEASUREMENT_INCH.GroupName = "MEASUREMENT_UNIT";
+            EVERYONE.GroupName = FRIENDS.GroupName = ME.GroupName = "ACTIVITES_VIEWABLE";
+            drawingCharts();
+        }
+
+        /// <summary>
+        /// The charts: bars and points are placed by valueToPointPosition from Chart.Height, the
+        /// bars 30 apart from x = 10 as the motion points are, and the motion line follows
+        /// MOTIONPOINTS through the window's DataContext.
+        /// </summary>
+        private void drawingCharts()
+        {
+            Chart.Height = MouseClickChart.Height = MouseMoveChart.Height = KeyboardClickChart.Height = 140;
+            Chart.Width = MouseClickChart.Width = MouseMoveChart.Width = KeyboardClickChart.Width = 300;
+            Line[] bars = { MouseCharLine1, MouseCharLine2, MouseCharLine3, MouseCharLine4, MouseCharLine5, MouseCharLine6, MouseCharLine7, MouseCharLine8, MouseCharLine9, MouseCharLine10,
+                            KeyboardCharLine1, KeyboardCharLine2, KeyboardCharLine3, KeyboardCharLine4, KeyboardCharLine5, KeyboardCharLine6, KeyboardCharLine7, KeyboardCharLine8, KeyboardCharLine9, KeyboardCharLine10 };
+            for (int i = 0; i < bars.Length; i++)
+            {
+                bars[i].X1 = bars[i].X2 = 10 + (i % 10) * 30;
+                bars[i].Y1 = bars[i].Y2 = Chart.Height;
+                bars[i].Stroke = Brushes.SteelBlue;
+                bars[i].StrokeThickness = 12;
+            }
+            MotionChart.Stroke = Brushes.SteelBlue;
+            MotionChart.SetBinding(Polygon.PointsProperty, "MOTIONPOINTS");
         }
 
         private object controlByName(string name)

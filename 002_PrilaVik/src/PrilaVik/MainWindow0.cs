@@ -561,11 +561,15 @@ namespace PrilaVik
             else
                 memberVarData.gender = "2"; // Male , Female
 
-            curDT = Convert.ToDateTime(BIRTHDAY.Text.ToString());
+            memberVarData.year = memberVarData.month = memberVarData.day = "";
+            if (BIRTHDAY.Text.ToString() != "")   // an empty birthday stays empty
+            {
+                curDT = Convert.ToDateTime(BIRTHDAY.Text.ToString());
 
-            memberVarData.year = curDT.Year.ToString();
-            memberVarData.month = curDT.ToString("MMMM", CultureInfo.CreateSpecificCulture("en-US"));
-            memberVarData.day = curDT.Day.ToString();
+                memberVarData.year = curDT.Year.ToString();
+                memberVarData.month = curDT.ToString("MMMM", CultureInfo.CreateSpecificCulture("en-US"));
+                memberVarData.day = curDT.Day.ToString();
+            }
 
             memberVarData.city_id = g_country_id;
 
