@@ -109,6 +109,17 @@ namespace Tests
             Assert.Equal("3", active.type);
         }
 
+        /// <summary>
+        /// A form-data post returns the server's answer with no dialog in between.
+        /// </summary>
+        [Fact]
+        public void FormDataPostReturnsTheServersAnswer()
+        {
+            Assert.NotNull(server);
+            string answer = eSPORTSAPI.postingByFormData(Environment.GetEnvironmentVariable("SERVER_BASE_URL") + "/api_v2/CountryList", "data", "");
+            Assert.Contains("Taiwan", answer);
+        }
+
         [Fact]
         public void MessageToAFriendShowsInBothConversations()
         {

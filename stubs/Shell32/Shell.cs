@@ -41,6 +41,12 @@ namespace Shell32
             return this;
         }
 
+        void Folder._VtblGap1_3() { }
+
+        void Folder._VtblGap2_3() { }
+
+        void FolderItems._VtblGap1_4() { }
+
         public IEnumerator GetEnumerator()
         {
             using (ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(path))

@@ -327,8 +327,8 @@ namespace MainPage
         }
 
         /// <summary>
-        /// Re-registers usage pages 1/2, 1/6 and 8/0x4b on Handle. The first two use flag 0x1 and
-        /// the third uses 0x100. Errors are rethrown.
+        /// Removes usage pages 1/2 and 1/6 (flag 0x1, no target window) and registers 8/0x4b on
+        /// Handle with 0x100. Errors are rethrown.
         /// </summary>
         internal unsafe static void unRegRawInput2(IntPtr Handle)
         {
@@ -339,12 +339,12 @@ namespace MainPage
                 RawInput[0].usUsagePage = 1;
                 RawInput[0].usUsage = 2;
                 RawInput[0].dwFlags = 0x00000001;
-                RawInput[0].hwndTarget = Handle;
+                RawInput[0].hwndTarget = IntPtr.Zero;
 
                 RawInput[1].usUsagePage = 1;
                 RawInput[1].usUsage = 6;
                 RawInput[1].dwFlags = 0x00000001;
-                RawInput[1].hwndTarget = Handle;
+                RawInput[1].hwndTarget = IntPtr.Zero;
 
                 RawInput[2].usUsagePage = 0x0008;
                 RawInput[2].usUsage = 0x004b;

@@ -112,7 +112,6 @@ namespace MainPage
                 case 1041:
                     return 9;
                 case 1042:
-                case 1066:
                     return 10;
                 case 1045:
                     return 11;
@@ -127,7 +126,9 @@ namespace MainPage
                     return 15;
                 case 2052:
                     return 4;
-                // Any unlisted code, including 1033, gives language 2.
+                // Any unlisted code, including 1033 and 1066 (Vietnamese, which has no column),
+                // gives language 2.
+                case 1066:
                 default:
                     return 2;
             }

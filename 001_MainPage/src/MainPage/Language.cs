@@ -353,7 +353,7 @@ namespace MainPage {
                     {
                         TextCombo.Text = PathTextUI(TextCombo.Text);
                     }
-                    else if (TextCombo.Text != "")   //ToolTip没有多语言需要处理TextBox的内容好认识一点
+                    if (TextCombo.Text != "")   //ToolTip没有多语言需要处理TextBox的内容好认识一点
                     {
                         TextCombo.ToolTip = TextCombo.Text;
                     }
@@ -366,9 +366,8 @@ namespace MainPage {
                     {
                         for (int j = 0; M.Items.Count > j; j++)
                         {
-                            // Every top-level menu item must be a MenuItem; the cast throws
-                            // InvalidCastException otherwise.
-                            SetMenuItemText((MenuItem)M.Items[j]);
+                            // Entries that are not a MenuItem, such as separators, are skipped.
+                            SetMenuItemText(M.Items[j] as MenuItem);
                         }
                     }
 
@@ -580,7 +579,7 @@ namespace MainPage {
                     {
                         TextCombo.Text = PathTextUIEX(TextCombo.Text, Lan);
                     }
-                    else if (TextCombo.Text != "")   //ToolTip没有多语言需要处理TextBox的内容好认识一点
+                    if (TextCombo.Text != "")   //ToolTip没有多语言需要处理TextBox的内容好认识一点
                     {
                         TextCombo.ToolTip = TextCombo.Text;
                     }
@@ -593,7 +592,7 @@ namespace MainPage {
                     {
                         for (int j = 0; M.Items.Count > j; j++)
                         {
-                            SetMenuItemTextEX((MenuItem)M.Items[j], Lan);
+                            SetMenuItemTextEX(M.Items[j] as MenuItem, Lan);
                         }
                     }
 
@@ -640,6 +639,8 @@ namespace MainPage {
         //For Menu
         public static void SetMenuItemText(MenuItem Control)
         {
+            // A separator or other non-MenuItem entry comes in as null and has no text.
+            if (Control == null) return;
             // Header must not be null, because ToString is called on it.
             if (Control.Header.ToString() != "")
             {
@@ -649,15 +650,15 @@ namespace MainPage {
             for (int i = 0; Control.Items.Count > i; i++)
             {
 
-                MenuItem Temp = (MenuItem)Control.Items[i];
+                MenuItem Temp = Control.Items[i] as MenuItem;
 
                 SetMenuItemText(Temp); 
 
-                if (Temp.Items.Count > 0)
+                if (Temp != null && Temp.Items.Count > 0)
                 {
                     for (int j = 0; j < Temp.Items.Count; j++)
                     {
-                        SetMenuItemText((MenuItem)Temp.Items[j]);
+                        SetMenuItemText(Temp.Items[j] as MenuItem);
                     }
                 }
 
@@ -671,6 +672,7 @@ namespace MainPage {
         /// </summary>
         public static void SetMenuItemTextEX(MenuItem Control,int Lan)
         {
+            if (Control == null) return;
             if (Control.Header.ToString() != "")
             {
                 Control.Header = PathTextUIEX(Control.Header.ToString(),Lan);
@@ -679,15 +681,15 @@ namespace MainPage {
             for (int i = 0; Control.Items.Count > i; i++)
             {
 
-                MenuItem Temp = (MenuItem)Control.Items[i];
+                MenuItem Temp = Control.Items[i] as MenuItem;
 
                 SetMenuItemTextEX(Temp, Lan);
 
-                if (Temp.Items.Count > 0)
+                if (Temp != null && Temp.Items.Count > 0)
                 {
                     for (int j = 0; j < Temp.Items.Count; j++)
                     {
-                        SetMenuItemTextEX((MenuItem)Temp.Items[j], Lan);
+                        SetMenuItemTextEX(Temp.Items[j] as MenuItem, Lan);
                     }
                 }
 

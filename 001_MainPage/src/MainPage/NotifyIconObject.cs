@@ -61,7 +61,7 @@ namespace MainPage
             SystemIcoMenu.Renderer = new GridStripRenderer();
 
             Exit.Text = Language.LanguageArray[9][0];
-            Exit.Font = new System.Drawing.Font(Exit.Name, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
+            Exit.Font = new System.Drawing.Font(Exit.Font.FontFamily, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
             Exit.Size = new System.Drawing.Size((int)(150.0 / M.M11), (int)(22.0 / M.M22));
             Exit.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             Exit.ForeColor = System.Drawing.Color.Black;
@@ -69,28 +69,28 @@ namespace MainPage
             Exit.Click += new EventHandler(Exit_Click);
 
             Web.Text = "Go to PelbeRex Website"; // 網址
-            Web.Font = new System.Drawing.Font(Exit.Name, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
+            Web.Font = new System.Drawing.Font(Exit.Font.FontFamily, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
             Web.Size = new System.Drawing.Size((int)(150.0 / M.M11), (int)(22.0 / M.M22));
             Web.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             Web.ForeColor = System.Drawing.Color.Black;
             Web.Click -= Web_Click;
             Web.Click += new EventHandler(Web_Click);
             MouseX.Text = "Iris ミク";
-            MouseX.Font = new System.Drawing.Font(Exit.Name, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
+            MouseX.Font = new System.Drawing.Font(Exit.Font.FontFamily, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
             MouseX.Size = new System.Drawing.Size((int)(150.0 / M.M11), (int)(22.0 / M.M22));
             MouseX.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             MouseX.ForeColor = System.Drawing.Color.Black;
 
             OSD.Text = Language.OSDMenuText(isOSDEnabled());
 
-            OSD.Font = new System.Drawing.Font(Exit.Name, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
+            OSD.Font = new System.Drawing.Font(Exit.Font.FontFamily, (float)(10.0 / M.M11), Exit.Font.Style, Exit.Font.Unit);
             OSD.Size = new System.Drawing.Size((int)(150.0 / M.M11), (int)(22.0 / M.M22));
             OSD.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             OSD.ForeColor = System.Drawing.Color.Black;
             OSD.Click -= OSD_Click;
             OSD.Click += new EventHandler(OSD_Click);
 
-            AppStart.Font = new System.Drawing.Font(AppStart.Name, (float)(10.0 / M.M11), AppStart.Font.Style, AppStart.Font.Unit);
+            AppStart.Font = new System.Drawing.Font(AppStart.Font.FontFamily, (float)(10.0 / M.M11), AppStart.Font.Style, AppStart.Font.Unit);
             TaskSchedulerClass scheduler = new TaskSchedulerClass();
             scheduler.Connect(null, null, null, null);
             ITaskFolder rootFolder = scheduler.GetFolder("\\");
@@ -117,7 +117,7 @@ namespace MainPage
             AppStart.Click += new EventHandler(AppStart_Click);
 
             Center.Text = Language.LanguageArray[211][0];
-            Center.Font = new System.Drawing.Font(AppStart.Name, (float)(10.0 / M.M11), AppStart.Font.Style, Center.Font.Unit);
+            Center.Font = new System.Drawing.Font(AppStart.Font.FontFamily, (float)(10.0 / M.M11), AppStart.Font.Style, Center.Font.Unit);
             Center.Size = new System.Drawing.Size((int)(150.0 / M.M11), (int)(22.0 / M.M22));
             Center.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             Center.ForeColor = System.Drawing.Color.Black;
@@ -165,13 +165,13 @@ namespace MainPage
         {
             try
             {
-                // If a Kill throws, for example because that process already exited, the app still
-                // shuts down.
-                if (MainWindow.processOSD != null)
+                // A process that has already exited is not killed again. If a Kill throws, the app
+                // still shuts down.
+                if (MainWindow.processOSD != null && !MainWindow.processOSD.HasExited)
                 {
                     MainWindow.processOSD.Kill();
                 }
-                if (MainWindow.processSTATISTICS != null)
+                if (MainWindow.processSTATISTICS != null && !MainWindow.processSTATISTICS.HasExited)
                 {
                     MainWindow.processSTATISTICS.Kill();
                 }

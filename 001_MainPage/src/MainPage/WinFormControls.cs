@@ -24,7 +24,8 @@ namespace MainPage
                 OpenFile.Filter = "EXE File (*.exe)|*.exe|COM File (*.com)|*.com";
                 OpenFile.ValidateNames = true;
                 // The dialog result is ignored; cancelling is detected only by an empty FileName
-                // below.
+                // below, so the name of an earlier choice is cleared first.
+                OpenFile.FileName = "";
                 OpenFile.ShowDialog();
 
                 // The alias stays empty when DereferenceLinks is false, or when an

@@ -127,16 +127,11 @@ namespace PritaTix
         /// <param name="arguments">應用程式命令列参數</param>
         public static void LaunchAndWaitApplication(string execFile, string arguments = null)
         {
-            // The command is passed as a single file name with the arguments joined by a space.
-            // This call blocks until the started process exits, and any failure is ignored.
+            // The program and its arguments are passed separately. This call blocks until the
+            // started process exits, and any failure is ignored.
             try
             {
-                string command = execFile;
-                if (arguments != null)
-                {
-                    command = execFile + " " + arguments;
-                }
-                runningApp = System.Diagnostics.Process.Start(command);
+                runningApp = System.Diagnostics.Process.Start(execFile, arguments ?? "");
                 runningApp.WaitForExit();
                 runningApp = null;
             }
@@ -342,6 +337,20 @@ namespace PritaTix
             // thread.
             Device = MainPage.HIDFunction.ListForHidDevice();
 
+            // The nine columns must all have the same length, because every reader indexes them in
+            // parallel by one device index. If they differ, the list is dropped and the timer is
+            // restarted so the scan runs again on the next tick.
+            if (Device[0].Count != Device[1].Count || Device[1].Count != Device[2].Count ||
+                Device[2].Count != Device[3].Count || Device[3].Count != Device[4].Count ||
+                Device[4].Count != Device[5].Count || Device[5].Count != Device[6].Count ||
+                Device[6].Count != Device[7].Count || Device[7].Count != Device[8].Count)
+            {
+                //防止還沒上線產生錯誤
+                Device = null;
+                StartListDevice.Start();
+                return;
+            }
+
             for (int i = 0; Device[0].Count > i; i++)
             {
                 // Entries whose column 7 is "1017" and column 8 is "6901" are removed from all
@@ -365,20 +374,6 @@ namespace PritaTix
 
             if (Device[0] == null)
             {
-                return;
-            }
-
-            // The nine columns must all have the same length, because every reader indexes them in
-            // parallel by one device index. If they differ, the list is dropped and the timer is
-            // restarted so the scan runs again on the next tick.
-            if (Device[0].Count != Device[1].Count || Device[1].Count != Device[2].Count ||
-                Device[2].Count != Device[3].Count || Device[3].Count != Device[4].Count ||
-                Device[4].Count != Device[5].Count || Device[5].Count != Device[6].Count ||
-                Device[6].Count != Device[7].Count || Device[7].Count != Device[8].Count)
-            {
-                //防止還沒上線產生錯誤
-                Device = null;
-                StartListDevice.Start();
                 return;
             }
 

@@ -217,13 +217,21 @@ namespace MainPage
         /// </summary>
         internal static unsafe void unRegRawInput(IntPtr Handle)
         {
-            // Registers an empty device list with a count of 0. Any failure reaches the caller,
-            // because the catch below only rethrows.
+            // Removes the mouse and keyboard registrations that RegRawInput made: flag 0x1
+            // (RIDEV_REMOVE) with no target window. Any failure reaches the caller, because the
+            // catch below only rethrows.
             try
             {
+                RawHIDInput.RAWINPUTDEV[] rid = new RawHIDInput.RAWINPUTDEV[2];
+                rid[0].usUsagePage = 0x01;
+                rid[0].usUsage = 0x02;
+                rid[0].dwFlags = 0x00000001;
+                rid[1].usUsagePage = 0x01;
+                rid[1].usUsage = 0x06;
+                rid[1].dwFlags = 0x00000001;
                 // sizeof on the struct needs the unsafe context. The size passed must match the
                 // native RAWINPUTDEVICE layout.
-                if (!NativeMethods.RegisterRawInputDevices(new RawHIDInput.RAWINPUTDEV[] { }, 0, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))// Native
+                if (!NativeMethods.RegisterRawInputDevices(rid, 2, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))// Native
                     throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error(), "ListeningWindow::RegisterRawInputDevices");
             }
             catch

@@ -96,7 +96,7 @@ namespace MainPage
                     if (anwidth)
                     {
                         DevicePath = GetDevicePath(DeviceInfoList, ref DeviceInterfaceData);
-                        OutputList.Add(DevicePath);
+                        if (DevicePath != null) OutputList.Add(DevicePath);
                         memberindex++;
                         anwidth = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                     }
@@ -196,8 +196,8 @@ namespace MainPage
                     for (int inner = 0; inner < ShareCode.SNAry.Length; inner++)
                     {
                         // A device is dropped when its version string matches no SNAry entry. The
-                        // path and its version are removed together so both lists keep the same
-                        // order.
+                        // path, its version and its name are removed together so the lists keep the
+                        // same order.
                         if (DeviceSN[outer].ToString() == ShareCode.SNAry[inner])
                         {
                             break;
@@ -208,6 +208,7 @@ namespace MainPage
                             {
                                 DevicePathName.RemoveAt(outer);
                                 DeviceSN.RemoveAt(outer);
+                                MDeviceName.RemoveAt(outer);
                                 outer--;
                                 break;
                             }
@@ -372,7 +373,7 @@ namespace MainPage
                     if (anwidth)
                     {
                         DevicePath = GetDevicePath(DeviceInfoList, ref DeviceInterfaceData);
-                        OutputList.Add(DevicePath);
+                        if (DevicePath != null) OutputList.Add(DevicePath);
                         memberindex++;
                         anwidth = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                     }
@@ -444,7 +445,7 @@ namespace MainPage
                     // Kept parallel to DevicePathName so the SN filter below can remove entries by
                     // the same index.
                     DevicePathList.Add(String.Format("{0:X4}", Define.CompareDevice.VersionNumber, 16));
-                    for (int i = 0; i < ShareCode.PIDAry.Length; i++)
+                    for (int i = 0; i < ShareCode.KeyboardPIDAry.Length; i++)
                     {
                         if (DevicePathName[outer].ToString().Contains(ShareCode.KeyboardPIDAry[i]))
                         {
@@ -469,6 +470,7 @@ namespace MainPage
                             {
                                 DevicePathName.RemoveAt(outer);
                                 DevicePathList.RemoveAt(outer);
+                                KDeviceName.RemoveAt(outer);
                                 outer--;
                                 break;
                             }

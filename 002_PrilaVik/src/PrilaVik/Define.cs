@@ -15,8 +15,8 @@ namespace PrilaVik
             foreach (System.Reflection.FieldInfo field in typeof(Define).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
             {
                 string url = field.GetValue(null) as string;
-                if (url != null && (url.StartsWith("http://plus.gamestats.example/") || url.StartsWith("http://freegeoip.net/")))
-                    field.SetValue(null, server.TrimEnd('/') + url.Substring(url.IndexOf('/', "http://".Length)));
+                if (url != null && (url.Contains("://plus.gamestats.example/") || url.StartsWith("http://freegeoip.net/")))
+                    field.SetValue(null, server.TrimEnd('/') + url.Substring(url.IndexOf('/', "https://".Length)));
             }
         }
 
@@ -26,8 +26,8 @@ namespace PrilaVik
             "OTHERS.sat", "ACT.sat", "AVG.sat", "FPS.sat", "RPG.sat", "RTS.sat", "SLG.sat", "SPG.sat", "ARPG.sat"
         };
         
-        internal static String urlRegisterMember = "http://plus.gamestats.example/api_v2/regMemberV2/";
-        internal static String urlLogin = "http://plus.gamestats.example/api_v2/login/";
+        internal static String urlRegisterMember = "https://plus.gamestats.example/api_v2/regMemberV2/";
+        internal static String urlLogin = "https://plus.gamestats.example/api_v2/login/";
         internal static String urlCountryList = "http://plus.gamestats.example/api_v2/CountryList";
         internal static String urlCityList = "http://plus.gamestats.example/api_v2/CityList/";
         internal static String urlMemberInfo = "http://plus.gamestats.example/api_v2/MemberInfo/";
@@ -53,15 +53,15 @@ namespace PrilaVik
         internal static String urlPostMessage = "http://plus.gamestats.example/api_v2/SendMessage";
         internal static String urlSyncAll= "http://plus.gamestats.example/api_v2/SyneActiveAll";
 
-        internal static String urlRegisterMemberByFacebook = "http://plus.gamestats.example/api_v2/FBregMember/";
-        internal static String urlLoginByFacebook = "http://plus.gamestats.example/api_v2/FBlogin/";
+        internal static String urlRegisterMemberByFacebook = "https://plus.gamestats.example/api_v2/FBregMember/";
+        internal static String urlLoginByFacebook = "https://plus.gamestats.example/api_v2/FBlogin/";
 
 
-        internal static String urlRegisterMemberBySina = "http://plus.gamestats.example/api_v2/FBregMember/";
-        internal static String urlLoginBySina = "http://plus.gamestats.example/api_v2/FBlogin/";
+        internal static String urlRegisterMemberBySina = "https://plus.gamestats.example/api_v2/FBregMember/";
+        internal static String urlLoginBySina = "https://plus.gamestats.example/api_v2/FBlogin/";
 
-        internal static String urlRegisterMemberByTenCenter = "http://plus.gamestats.example/api_v2/FBregMember/";
-        internal static String urlLoginByTenCenter = "http://plus.gamestats.example/api_v2/FBlogin/";
+        internal static String urlRegisterMemberByTenCenter = "https://plus.gamestats.example/api_v2/FBregMember/";
+        internal static String urlLoginByTenCenter = "https://plus.gamestats.example/api_v2/FBlogin/";
 
         internal static String httpContentType = "application/x-www-form-urlencoded";
         internal static String httpContentTypeFormData = "multipart/form-data; boundary=\"{0}\"";

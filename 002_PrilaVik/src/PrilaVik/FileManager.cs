@@ -150,7 +150,8 @@ namespace PrilaVik
 
                 bulletinBoard.distance = readBuffer.ReadInt32();
 
-                readBuffer.BaseStream.Seek(sizeof(Int32) * 3, System.IO.SeekOrigin.Current);
+                // Past the mouse distance fields and the keyboard apm to the keyboard key count.
+                readBuffer.BaseStream.Seek(sizeof(Int32) * 4, System.IO.SeekOrigin.Current);
 
                 bulletinBoard.clicks_keyboard = readBuffer.ReadInt32();
             }
@@ -536,7 +537,7 @@ namespace PrilaVik
             {
                 try
                 {
-                    System.IO.File.Copy(OpenFolder.FileName, OpenFolder.SafeFileName, true);
+                    System.IO.File.Copy(OpenFolder.FileName, PersonalStatisticsFolder + OpenFolder.SafeFileName, true);
                 }
                 catch (SystemException) { }
 

@@ -158,6 +158,9 @@ namespace PrilaVik
                 case kLang_Turkish:
                     m_LanguageText = kText_Turkish;
                     break;
+                default:
+                    m_LanguageText = kText_English;
+                    break;
             }
             return loadTranslationFile(m_LanguageText);
         }

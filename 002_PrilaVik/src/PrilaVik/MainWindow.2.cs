@@ -311,7 +311,9 @@ namespace PrilaVik
             // The bubble shrinks to the measured text width when shorter than the 170 px maximum.
             // For example, text measuring 100 px gives a 103 px background and a 100 px label. The
             // time label's right margin becomes 170 − 103 = 67, keeping it beside the bubble.
-            System.Drawing.Size size = System.Windows.Forms.TextRenderer.MeasureText(Msg, new System.Drawing.Font("Arial Black", 10));
+            System.Drawing.Size size;
+            using (System.Drawing.Font font = new System.Drawing.Font("Arial Black", 10))
+                size = System.Windows.Forms.TextRenderer.MeasureText(Msg, font);
             if (size.Width < Background.Width)
             {
                 Background.Width = size.Width + 3;
@@ -371,7 +373,9 @@ namespace PrilaVik
 
             // For example, a 100 px measurement gives a 103 px background. The time label's left
             // margin is 56 + (170 − 103) = 123, placing it just left of the right-aligned bubble.
-            System.Drawing.Size size = System.Windows.Forms.TextRenderer.MeasureText(Msg, new System.Drawing.Font("Arial Black", 8));
+            System.Drawing.Size size;
+            using (System.Drawing.Font font = new System.Drawing.Font("Arial Black", 8))
+                size = System.Windows.Forms.TextRenderer.MeasureText(Msg, font);
             if (size.Width < Background.Width)
             {
                 Background.Width = size.Width + 3;
@@ -835,6 +839,7 @@ namespace PrilaVik
                     // TryParse. The comparison therefore uses the full stored date, not the
                     // "HH:mm" display.
                     DateTime.TryParse((updateTime.Content ?? "").ToString(), out cachedDate);
+                    // A message with the same time as one already listed goes after it.
                     int rlst = newDate.CompareTo(cachedDate);
                     if (rlst < 0)
                     {
@@ -842,7 +847,7 @@ namespace PrilaVik
                         return;
                     }
                     else if (rlst == 0)
-                        return;
+                        continue;
                 }
                 MessagesList.Children.Add(messageItem);
             }

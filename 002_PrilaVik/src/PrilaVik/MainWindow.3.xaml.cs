@@ -443,8 +443,8 @@ namespace PrilaVik
             {
                 for (int i = 0; i < listCount; i++)
                 {
-                    // The prefix += moves the offset 4 bytes before each read.
-                    int aps = BitConverter.ToInt32(byBuffer, btIndex += 4);
+                    // Each keyboard entry is one int32, so the offset moves 4 bytes after each read.
+                    int aps = BitConverter.ToInt32(byBuffer, btIndex); btIndex += 4;
 
                     ActivityKeyboardDataList.Children.Add(CreateDataList(i + 1, aps.ToString(), "", false));
                 }
@@ -615,13 +615,13 @@ namespace PrilaVik
             btIndex = btIndex + (listCount * 8);
 
             // KEYBOARD_DATA:
-            listCount = BitConverter.ToInt32(byBuffer, btIndex);
-            // Like the mouse bars, there are ten fixed bars. Missing entries are drawn at 0, and
-            // entries past the tenth are not shown.
+            listCount = BitConverter.ToInt32(byBuffer, btIndex); btIndex += 4;
+            // Like the mouse bars, there are ten fixed bars, one per 4-byte keyboard entry. Missing
+            // entries are drawn at 0, and entries past the tenth are not shown.
             if (listCount >= 1)
             {
                 this.KeyboardCharLine1.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine1.Y2 = valueToPointPosition(0);
 
@@ -629,63 +629,63 @@ namespace PrilaVik
             if (listCount >= 2)
             {
                 this.KeyboardCharLine2.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine2.Y2 = valueToPointPosition(0);
 
             if (listCount >= 3)
             {
                 this.KeyboardCharLine3.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine3.Y2 = valueToPointPosition(0);
 
             if (listCount >= 4)
             {
                 this.KeyboardCharLine4.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine4.Y2 = valueToPointPosition(0);
 
             if (listCount >= 5)
             {
                 this.KeyboardCharLine5.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine5.Y2 = valueToPointPosition(0);
 
             if (listCount >= 6)
             {
                 this.KeyboardCharLine6.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine6.Y2 = valueToPointPosition(0);
 
             if (listCount >= 7)
             {
                 this.KeyboardCharLine7.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine7.Y2 = valueToPointPosition(0);
 
             if (listCount >= 8)
             {
                 this.KeyboardCharLine8.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine8.Y2 = valueToPointPosition(0);
 
             if (listCount >= 9)
             {
                 this.KeyboardCharLine9.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine9.Y2 = valueToPointPosition(0);
 
             if (listCount >= 10)
             {
                 this.KeyboardCharLine10.Y2 = valueToPointPosition(BitConverter.ToInt32(byBuffer, btIndex));
-                btIndex += 8;
+                btIndex += 4;
             }
             else this.KeyboardCharLine10.Y2 = valueToPointPosition(0);
         }
@@ -855,15 +855,14 @@ namespace PrilaVik
 
         public string toMyTimeElapsedFormat(double timeElapsed)
         {
-            // "00:00:00" is a custom numeric format with literal colons. It rounds the value and
-            // groups the digits in pairs: 12345 shows as "01:23:45" and 90 as "00:00:90". No
-            // base-60 conversion is done.
-            return string.Format("{00:00:00}", timeElapsed);
+            // The minutes are shown as hours, minutes and seconds: 90.5 shows as "01:30:30".
+            TimeSpan elapsed = TimeSpan.FromMinutes(timeElapsed);
+            return string.Format("{0:00}:{1:00}:{2:00}", (int)elapsed.TotalHours, elapsed.Minutes, elapsed.Seconds);
         }
 
         /// <summary>
-        /// Each genre has a fixed code, and these codes do not follow the order of
-        /// Define.StatFileName. Any value not listed gets 0, the same as kOTHERS.
+        /// Each genre has a fixed code, the same as its index in Define.StatFileName. Any value not
+        /// listed gets 0, the same as kOTHERS.
         /// </summary>
         private int convertActivityToTypeCode(kActivities act)
         {

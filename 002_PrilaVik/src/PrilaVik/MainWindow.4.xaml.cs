@@ -700,9 +700,9 @@ namespace PrilaVik
                 !record.Sync.type.Equals("add", StringComparison.OrdinalIgnoreCase))
                 return null;
             ActiveUpdate active = record.Active;
-            // Divides range by 60.0 in floating point. This fills the same 8-byte double slot that
-            // collectingDeviceData fills with elapsed seconds.
-            Buffer.BlockCopy(BitConverter.GetBytes(Function.ConvertToDouble(active.range) / 60.0), 0, bb, byteIndex, 8); byteIndex += 8;//global timer, changed to min
+            // The range in seconds fills the same 8-byte double slot that collectingDeviceData
+            // fills with elapsed seconds.
+            Buffer.BlockCopy(BitConverter.GetBytes(Function.ConvertToDouble(active.range)), 0, bb, byteIndex, 8); byteIndex += 8;//global timer
             DateTime dataTime = DateTime.Now;
             // If parsing fails, TryParse overwrites dataTime with DateTime.MinValue, not the Now
             // value set above. The record then carries year 1, month 1, day 1.

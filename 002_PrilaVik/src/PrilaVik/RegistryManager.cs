@@ -10,8 +10,8 @@ namespace PrilaVik
 
         public void initializeApplicationRegistries()
         {
-            m_Regkey = Registry.CurrentUser.OpenSubKey( "SOFTWARE", true );
-            m_Regkey = m_Regkey.CreateSubKey( Define.ApplicatRegistryPath );
+            using (RegistryKey software = Registry.CurrentUser.OpenSubKey( "SOFTWARE", true ))
+                m_Regkey = software.CreateSubKey( Define.ApplicatRegistryPath );
         }
         /// \brief with string value
         /// sets a registry key for a specified value name and a string value. 

@@ -221,23 +221,24 @@ namespace PrilaVik
         {
             try
             {
-                HttpWebResponse res = (HttpWebResponse)((HttpWebRequest)System.Net.WebRequest.Create( url )).GetResponse();
-                System.IO.Stream resSt = res.GetResponseStream();
-
-                byte[] buf = new byte[ 8192 ];
-                System.IO.FileStream so = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                int read = 0;
-                do
+                using (HttpWebResponse res = (HttpWebResponse)((HttpWebRequest)System.Net.WebRequest.Create( url )).GetResponse())
+                using (System.IO.Stream resSt = res.GetResponseStream())
+                using (System.IO.FileStream so = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                 {
-                    read = resSt.Read(buf, 0, buf.Length);
-                    if (read > 0)
+                    byte[] buf = new byte[ 8192 ];
+                    int read = 0;
+                    do
                     {
-                        so.Write(buf, 0, read);
+                        read = resSt.Read(buf, 0, buf.Length);
+                        if (read > 0)
+                        {
+                            so.Write(buf, 0, read);
+                        }
                     }
+                    while (read > 0);
+                    so.Close();
+                    res.Close();
                 }
-                while (read > 0);
-                so.Close();
-                res.Close();
             }
             catch (Exception e)
             {
@@ -351,8 +352,6 @@ namespace PrilaVik
                 writer.Write( endBoundary );
                 writer.Flush();
             }
-            MessageBox.Show( contentType );
-            MessageBox.Show( urlPartBoundary );
             using ( StreamReader reader = new StreamReader( ((HttpWebResponse)webRq.GetResponse()).GetResponseStream() ) )
             {
                 strResult = reader.ReadToEnd();

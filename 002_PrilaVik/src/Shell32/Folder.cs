@@ -20,9 +20,13 @@ namespace Shell32
     {
         [DispId(0)]
         string Title { [DispId(0), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        // Application, Parent and ParentFolder hold the next three vtable slots.
+        void _VtblGap1_3();
         [DispId(0x60020004), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.Interface)]
         FolderItems Items();
+        // ParseName, NewFolder and MoveHere hold the three slots before CopyHere.
+        void _VtblGap2_3();
         /// <summary>
         /// Both arguments travel as VARIANTs; vOptions may be omitted.
         /// </summary>
@@ -33,6 +37,8 @@ namespace Shell32
     [Guid("744129E0-CBE5-11CE-8350-444553540000"), ComImport, TypeIdentifier]
     public interface FolderItems : IEnumerable
     {
+        // Count, Application, Parent and Item hold the four slots before the enumerator.
+        void _VtblGap1_4();
         /// <summary>
         /// DispId -4 is the COM enumerator member; the custom marshaler turns the returned
         /// IEnumVARIANT into an IEnumerator, so foreach works.
