@@ -306,11 +306,10 @@ namespace MainPage
             {
                 try
                 {
-                    // The value is written before the launch, so it stays "TRUE" even if
-                    // Process.Start throws.
-                    key.SetValue("OSD", "TRUE");
-                    // The helper is expected next to this executable.
+                    // The value is written after the launch, so it stays "FALSE" if Process.Start
+                    // throws. The helper is expected next to this executable.
                     Process.Start(System.Windows.Forms.Application.StartupPath + @"\IrisJPOSD.exe");
+                    key.SetValue("OSD", "TRUE");
                     OSD.Text = Language.OSDMenuText(true);
                 }
                 catch (SystemException)

@@ -448,7 +448,8 @@ namespace PrilaVik
             ((list.Children[index] as Button).Content as Grid).Background
                 = new SolidColorBrush(Color.FromRgb(255, 0, 0));
             g_nSelectedFriend = index;
-            buildingMessageList();
+            // Only a friend has messages; a contact's index says nothing of the friends list.
+            if (list == FriendsList) buildingMessageList();
         }
 
         public void unselectingAllList()
