@@ -236,8 +236,6 @@ namespace PrilaVik
                         }
                     }
                     while (read > 0);
-                    so.Close();
-                    res.Close();
                 }
             }
             catch (Exception e)
