@@ -1,570 +1,151 @@
-using System;
-using Newtonsoft.Json;
-using System.Windows;
-using System.Windows.Shapes;
-using Newtonsoft.Json.Linq;
-using System.Windows.Controls;
-using System.Runtime.CompilerServices;
-using System.ComponentModel;
-using System.Windows.Forms;
-using MessageBox = System.Windows.MessageBox;
-using Button = System.Windows.Controls.Button;
-using Path = System.IO.Path;
-using File = System.IO.File;
-using System.Windows.Markup;
-using System.Windows.Threading;
-
 namespace PrilaVik
 {
+    using System;
+    using System.CodeDom;
+    using System.CodeDom.Compiler;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.IO.Ports;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    using System.Threading;
+    using System.Windows;
+    using System.Windows.Automation;
+    using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
+    using System.Windows.Input;
+    using System.Windows.Markup;
+    using System.Windows.Media;
+    using System.Windows.Media.Animation;
+    using System.Windows.Threading;
+    using MainPage;
+    using Newtonsoft.Json;
+    using PrilaVik.Properties;
+
     public partial class MainWindow : Window, INotifyPropertyChanged
     {
+        private PointCollection motionPoints;
+        public int g_nSelectedFriend;
+        private bool g_bLogOn;
+        private string g_UserID;
+        private int g_AlterType;
+        private List<CountryData> g_countryList;
+        private string g_country_id;
+        private bool g_memberSettingsChanged;
+        public double g_angle;
         /// <summary>
-        /// Sets every caption on the activity page from the loaded translation tables. Each control
-        /// gets its text from one entry and its font size from the entry at the same index in the
-        /// matching _Font table. Many controls read the same entry, so editing one entry in the
-        /// translation changes every control that reads it.
+        /// These counters are int, so in unchecked arithmetic a total past int.MaxValue
+        /// (2,147,483,647) wraps to a negative number.
         /// </summary>
-        private void translatingPageActivity()
-        {
-            // The page table must hold exactly 30 entries (indices 0 to 29). With any other count
-            // nothing on the page is touched, and every control keeps the caption and size it
-            // already had. The _Font table's count is not checked, so it needs at least as many
-            // entries as the page table.
-            if (languageManager.m_PageActivity.Count == 30)
-            {
-                // This is one scratch value reused for every font entry below. Each assignment
-                // overwrites it before the test, so a stale size never carries over to the next
-                // control.
-                int num = 0;
-                // Each step sets the text first, then the size. If a later parse throws, the
-                // controls handled earlier keep their new text and the rest keep their old
-                // captions.
-                TabACT.Content = (object)languageManager.m_PageActivity[0].ToString();
-                // The font entry is a whole number held as text, for example "14", which gives
-                // 14.0 points. An empty or non-numeric entry such as "14.5" makes Convert.ToInt32
-                // throw, and that stops the rest of the page.
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[0].ToString());
-                // Zero or a negative value means "no size given for this language". The control
-                // then keeps its current FontSize, and WPF would reject a non-positive size
-                // anyway.
-                if (num > 0)
-                    TabACT.FontSize = (double)num;
-                // The genre groups (ACT, RTS, ARPG, SLG, FPS, AVG, RPG, SPG, OTHERS) each read
-                // entries 1, 1, 2 and 3 for MCLICK, KCLICK, MOUSE and KEYBOARD. A caption change
-                // here therefore shows in all nine groups.
-                ACT_MCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    ACT_MCLICK.FontSize = (double)num;
-                ACT_KCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    ACT_KCLICK.FontSize = (double)num;
-                ACT_MOUSE.Content = (object)languageManager.m_PageActivity[2].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[2].ToString());
-                if (num > 0)
-                    ACT_MOUSE.FontSize = (double)num;
-                ACT_KEYBOARD.Content = (object)languageManager.m_PageActivity[3].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[3].ToString());
-                if (num > 0)
-                    ACT_KEYBOARD.FontSize = (double)num;
-                RTS_MCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    RTS_MCLICK.FontSize = (double)num;
-                RTS_KCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    RTS_KCLICK.FontSize = (double)num;
-                RTS_MOUSE.Content = (object)languageManager.m_PageActivity[2].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[2].ToString());
-                if (num > 0)
-                    RTS_MOUSE.FontSize = (double)num;
-                RTS_KEYBOARD.Content = (object)languageManager.m_PageActivity[3].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[3].ToString());
-                if (num > 0)
-                    RTS_KEYBOARD.FontSize = (double)num;
-                ARPG_MCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    ARPG_MCLICK.FontSize = (double)num;
-                ARPG_KCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    ARPG_KCLICK.FontSize = (double)num;
-                ARPG_MOUSE.Content = (object)languageManager.m_PageActivity[2].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[2].ToString());
-                if (num > 0)
-                    ARPG_MOUSE.FontSize = (double)num;
-                ARPG_KEYBOARD.Content = (object)languageManager.m_PageActivity[3].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[3].ToString());
-                if (num > 0)
-                    ARPG_KEYBOARD.FontSize = (double)num;
-                SLG_MCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    SLG_MCLICK.FontSize = (double)num;
-                SLG_KCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    SLG_KCLICK.FontSize = (double)num;
-                SLG_MOUSE.Content = (object)languageManager.m_PageActivity[2].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[2].ToString());
-                if (num > 0)
-                    SLG_MOUSE.FontSize = (double)num;
-                SLG_KEYBOARD.Content = (object)languageManager.m_PageActivity[3].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[3].ToString());
-                if (num > 0)
-                    SLG_KEYBOARD.FontSize = (double)num;
-                FPS_MCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    FPS_MCLICK.FontSize = (double)num;
-                FPS_KCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    FPS_KCLICK.FontSize = (double)num;
-                FPS_MOUSE.Content = (object)languageManager.m_PageActivity[2].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[2].ToString());
-                if (num > 0)
-                    FPS_MOUSE.FontSize = (double)num;
-                FPS_KEYBOARD.Content = (object)languageManager.m_PageActivity[3].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[3].ToString());
-                if (num > 0)
-                    FPS_KEYBOARD.FontSize = (double)num;
-                AVG_MCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    AVG_MCLICK.FontSize = (double)num;
-                AVG_KCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    AVG_KCLICK.FontSize = (double)num;
-                AVG_MOUSE.Content = (object)languageManager.m_PageActivity[2].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[2].ToString());
-                if (num > 0)
-                    AVG_MOUSE.FontSize = (double)num;
-                AVG_KEYBOARD.Content = (object)languageManager.m_PageActivity[3].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[3].ToString());
-                if (num > 0)
-                    AVG_KEYBOARD.FontSize = (double)num;
-                RPG_MCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    RPG_MCLICK.FontSize = (double)num;
-                RPG_KCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    RPG_KCLICK.FontSize = (double)num;
-                RPG_MOUSE.Content = (object)languageManager.m_PageActivity[2].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[2].ToString());
-                if (num > 0)
-                    RPG_MOUSE.FontSize = (double)num;
-                RPG_KEYBOARD.Content = (object)languageManager.m_PageActivity[3].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[3].ToString());
-                if (num > 0)
-                    RPG_KEYBOARD.FontSize = (double)num;
-                SPG_MCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    SPG_MCLICK.FontSize = (double)num;
-                SPG_KCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    SPG_KCLICK.FontSize = (double)num;
-                SPG_MOUSE.Content = (object)languageManager.m_PageActivity[2].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[2].ToString());
-                if (num > 0)
-                    SPG_MOUSE.FontSize = (double)num;
-                SPG_KEYBOARD.Content = (object)languageManager.m_PageActivity[3].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[3].ToString());
-                if (num > 0)
-                    SPG_KEYBOARD.FontSize = (double)num;
-                OTHERS_MCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    OTHERS_MCLICK.FontSize = (double)num;
-                OTHERS_KCLICK.Content = (object)languageManager.m_PageActivity[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[1].ToString());
-                if (num > 0)
-                    OTHERS_KCLICK.FontSize = (double)num;
-                OTHERS_MOUSE.Content = (object)languageManager.m_PageActivity[2].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[2].ToString());
-                if (num > 0)
-                    OTHERS_MOUSE.FontSize = (double)num;
-                OTHERS_KEYBOARD.Content = (object)languageManager.m_PageActivity[3].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[3].ToString());
-                if (num > 0)
-                    OTHERS_KEYBOARD.FontSize = (double)num;
-                // All three per-minute captions share entry 4.
-                Min_Click.Content = (object)languageManager.m_PageActivity[4].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[4].ToString());
-                if (num > 0)
-                    Min_Click.FontSize = (double)num;
-                Min_Move.Content = (object)languageManager.m_PageActivity[4].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[4].ToString());
-                if (num > 0)
-                    Min_Move.FontSize = (double)num;
-                Min_KClick.Content = (object)languageManager.m_PageActivity[4].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[4].ToString());
-                if (num > 0)
-                    Min_KClick.FontSize = (double)num;
-                // The MOUSE_AREA and KEYBOARD_AREA controls read entries 5 and 6 here and again
-                // further down. The same applies to MOUSE1 and KEYBOARD1, so all the copies always
-                // show the same text.
-                MOUSE_AREA.Content = (object)languageManager.m_PageActivity[5].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[5].ToString());
-                if (num > 0)
-                    MOUSE_AREA.FontSize = (double)num;
-                KEYBOARD_AREA.Content = (object)languageManager.m_PageActivity[6].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[6].ToString());
-                if (num > 0)
-                    KEYBOARD_AREA.FontSize = (double)num;
-                ClickChar.Content = (object)languageManager.m_PageActivity[7].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[7].ToString());
-                if (num > 0)
-                    ClickChar.FontSize = (double)num;
-                MoveChar.Content = (object)languageManager.m_PageActivity[8].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[8].ToString());
-                if (num > 0)
-                    MoveChar.FontSize = (double)num;
-                KClickChar.Content = (object)languageManager.m_PageActivity[9].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[9].ToString());
-                if (num > 0)
-                    KClickChar.FontSize = (double)num;
-                // TIME through TIME3 share entry 10, and CURRENT through CURRENT3 share entry 11.
-                TIME.Content = (object)languageManager.m_PageActivity[10].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[10].ToString());
-                if (num > 0)
-                    TIME.FontSize = (double)num;
-                TIME1.Content = (object)languageManager.m_PageActivity[10].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[10].ToString());
-                if (num > 0)
-                    TIME1.FontSize = (double)num;
-                TIME2.Content = (object)languageManager.m_PageActivity[10].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[10].ToString());
-                if (num > 0)
-                    TIME2.FontSize = (double)num;
-                TIME3.Content = (object)languageManager.m_PageActivity[10].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[10].ToString());
-                if (num > 0)
-                    TIME3.FontSize = (double)num;
-                CURRENT.Content = (object)languageManager.m_PageActivity[11].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[11].ToString());
-                if (num > 0)
-                    CURRENT.FontSize = (double)num;
-                CURRENT1.Content = (object)languageManager.m_PageActivity[11].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[11].ToString());
-                if (num > 0)
-                    CURRENT1.FontSize = (double)num;
-                CURRENT2.Content = (object)languageManager.m_PageActivity[11].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[11].ToString());
-                if (num > 0)
-                    CURRENT2.FontSize = (double)num;
-                CURRENT3.Content = (object)languageManager.m_PageActivity[11].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[11].ToString());
-                if (num > 0)
-                    CURRENT3.FontSize = (double)num;
-                // Both the mouse totals here and the keyboard totals further down read entry 12.
-                // The same sharing holds for entries 13, 14 and 15 in the per-minute, maximum and
-                // NITRO groups.
-                TOTAL_MCLICKS.Content = (object)languageManager.m_PageActivity[12].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[12].ToString());
-                if (num > 0)
-                    TOTAL_MCLICKS.FontSize = (double)num;
-                TOTAL_MCLICKS1.Content = (object)languageManager.m_PageActivity[12].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[12].ToString());
-                if (num > 0)
-                    TOTAL_MCLICKS1.FontSize = (double)num;
-                TOTAL_MCLICKS3.Content = (object)languageManager.m_PageActivity[12].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[12].ToString());
-                if (num > 0)
-                    TOTAL_MCLICKS3.FontSize = (double)num;
-                CLICK_MIN.Content = (object)languageManager.m_PageActivity[13].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[13].ToString());
-                if (num > 0)
-                    CLICK_MIN.FontSize = (double)num;
-                CLICK_MIN2.Content = (object)languageManager.m_PageActivity[13].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[13].ToString());
-                if (num > 0)
-                    CLICK_MIN2.FontSize = (double)num;
-                CLICK_MIN3.Content = (object)languageManager.m_PageActivity[13].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[13].ToString());
-                if (num > 0)
-                    CLICK_MIN3.FontSize = (double)num;
-                MAX_APM.Content = (object)languageManager.m_PageActivity[14].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[14].ToString());
-                if (num > 0)
-                    MAX_APM.FontSize = (double)num;
-                MAX_APM1.Content = (object)languageManager.m_PageActivity[14].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[14].ToString());
-                if (num > 0)
-                    MAX_APM1.FontSize = (double)num;
-                MAX_APM3.Content = (object)languageManager.m_PageActivity[14].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[14].ToString());
-                if (num > 0)
-                    MAX_APM3.FontSize = (double)num;
-                CLICK_NITRO.Content = (object)languageManager.m_PageActivity[15].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[15].ToString());
-                if (num > 0)
-                    CLICK_NITRO.FontSize = (double)num;
-                CLICK_NITRO1.Content = (object)languageManager.m_PageActivity[15].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[15].ToString());
-                if (num > 0)
-                    CLICK_NITRO1.FontSize = (double)num;
-                CLICK_NITRO2.Content = (object)languageManager.m_PageActivity[15].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[15].ToString());
-                if (num > 0)
-                    CLICK_NITRO2.FontSize = (double)num;
-                CLICK_NITRO3.Content = (object)languageManager.m_PageActivity[15].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[15].ToString());
-                if (num > 0)
-                    CLICK_NITRO3.FontSize = (double)num;
-                CLICK_NITRO4.Content = (object)languageManager.m_PageActivity[15].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[15].ToString());
-                if (num > 0)
-                    CLICK_NITRO4.FontSize = (double)num;
-                // CLICK_NITRO5 is the only control that reads entry 29, the last index the
-                // 30-entry check allows. Raising its index past 29 would throw
-                // ArgumentOutOfRangeException even when the check passes.
-                CLICK_NITRO5.Content = (object)languageManager.m_PageActivity[29].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[29].ToString());
-                if (num > 0)
-                    CLICK_NITRO5.FontSize = (double)num;
-                TOTAL_DISTANCE.Content = (object)languageManager.m_PageActivity[16].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[16].ToString());
-                if (num > 0)
-                    TOTAL_DISTANCE.FontSize = (double)num;
-                TOTAL_DISTANCE2.Content = (object)languageManager.m_PageActivity[16].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[16].ToString());
-                if (num > 0)
-                    TOTAL_DISTANCE2.FontSize = (double)num;
-                TOTAL_DISTANCE3.Content = (object)languageManager.m_PageActivity[16].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[16].ToString());
-                if (num > 0)
-                    TOTAL_DISTANCE3.FontSize = (double)num;
-                DISTANCE_MIN.Content = (object)languageManager.m_PageActivity[17].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[17].ToString());
-                if (num > 0)
-                    DISTANCE_MIN.FontSize = (double)num;
-                DISTANCE_MIN2.Content = (object)languageManager.m_PageActivity[17].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[17].ToString());
-                if (num > 0)
-                    DISTANCE_MIN2.FontSize = (double)num;
-                DISTANCE_MIN3.Content = (object)languageManager.m_PageActivity[17].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[17].ToString());
-                if (num > 0)
-                    DISTANCE_MIN3.FontSize = (double)num;
-                LIFT_OFF_COUNT.Content = (object)languageManager.m_PageActivity[18].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[18].ToString());
-                if (num > 0)
-                    LIFT_OFF_COUNT.FontSize = (double)num;
-                LIFT_OFF_COUNT2.Content = (object)languageManager.m_PageActivity[18].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[18].ToString());
-                if (num > 0)
-                    LIFT_OFF_COUNT2.FontSize = (double)num;
-                LIFT_OFF_COUNT3.Content = (object)languageManager.m_PageActivity[18].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[18].ToString());
-                if (num > 0)
-                    LIFT_OFF_COUNT3.FontSize = (double)num;
-                MOVE_NITRO.Content = (object)languageManager.m_PageActivity[19].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[19].ToString());
-                if (num > 0)
-                    MOVE_NITRO.FontSize = (double)num;
-                MOVE_NITRO2.Content = (object)languageManager.m_PageActivity[19].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[19].ToString());
-                if (num > 0)
-                    MOVE_NITRO2.FontSize = (double)num;
-                MOVE_NITRO3.Content = (object)languageManager.m_PageActivity[19].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[19].ToString());
-                if (num > 0)
-                    MOVE_NITRO3.FontSize = (double)num;
-                MOVE_NITRO4.Content = (object)languageManager.m_PageActivity[19].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[19].ToString());
-                if (num > 0)
-                    MOVE_NITRO4.FontSize = (double)num;
-                TOTAL_KCLICKS.Content = (object)languageManager.m_PageActivity[12].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[12].ToString());
-                if (num > 0)
-                    TOTAL_KCLICKS.FontSize = (double)num;
-                TOTAL_KCLICKS1.Content = (object)languageManager.m_PageActivity[12].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[12].ToString());
-                if (num > 0)
-                    TOTAL_KCLICKS1.FontSize = (double)num;
-                KCLICK_MIN.Content = (object)languageManager.m_PageActivity[13].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[13].ToString());
-                if (num > 0)
-                    KCLICK_MIN.FontSize = (double)num;
-                KCLICK_MIN1.Content = (object)languageManager.m_PageActivity[13].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[13].ToString());
-                if (num > 0)
-                    KCLICK_MIN1.FontSize = (double)num;
-                KCLICK_MIN2.Content = (object)languageManager.m_PageActivity[13].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[13].ToString());
-                if (num > 0)
-                    KCLICK_MIN2.FontSize = (double)num;
-                MAX_APM_K.Content = (object)languageManager.m_PageActivity[14].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[14].ToString());
-                if (num > 0)
-                    MAX_APM_K.FontSize = (double)num;
-                MAX_APM_K1.Content = (object)languageManager.m_PageActivity[14].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[14].ToString());
-                if (num > 0)
-                    MAX_APM_K1.FontSize = (double)num;
-                KCLICK_NITRO.Content = (object)languageManager.m_PageActivity[15].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[15].ToString());
-                if (num > 0)
-                    KCLICK_NITRO.FontSize = (double)num;
-                KCLICK_NITRO1.Content = (object)languageManager.m_PageActivity[15].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[15].ToString());
-                if (num > 0)
-                    KCLICK_NITRO1.FontSize = (double)num;
-                MOUSE_AREA1.Content = (object)languageManager.m_PageActivity[5].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[5].ToString());
-                if (num > 0)
-                    MOUSE_AREA1.FontSize = (double)num;
-                KEYBOARD_AREA1.Content = (object)languageManager.m_PageActivity[6].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[6].ToString());
-                if (num > 0)
-                    KEYBOARD_AREA1.FontSize = (double)num;
-                MOUSE1.Content = (object)languageManager.m_PageActivity[5].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[5].ToString());
-                if (num > 0)
-                    MOUSE1.FontSize = (double)num;
-                KEYBOARD1.Content = (object)languageManager.m_PageActivity[6].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[6].ToString());
-                if (num > 0)
-                    KEYBOARD1.FontSize = (double)num;
-                // Entries 21 to 25 each feed one control, except entry 23, which feeds all three
-                // TOP_HOT_KEYS captions.
-                Splits.Content = (object)languageManager.m_PageActivity[21].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[21].ToString());
-                if (num > 0)
-                    Splits.FontSize = (double)num;
-                Charts.Content = (object)languageManager.m_PageActivity[22].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[22].ToString());
-                if (num > 0)
-                    Charts.FontSize = (double)num;
-                TOP_HOT_KEYS.Content = (object)languageManager.m_PageActivity[23].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[23].ToString());
-                if (num > 0)
-                    TOP_HOT_KEYS.FontSize = (double)num;
-                TOP_HOT_KEYS1.Content = (object)languageManager.m_PageActivity[23].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[23].ToString());
-                if (num > 0)
-                    TOP_HOT_KEYS1.FontSize = (double)num;
-                TOP_HOT_KEYS2.Content = (object)languageManager.m_PageActivity[23].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[23].ToString());
-                if (num > 0)
-                    TOP_HOT_KEYS2.FontSize = (double)num;
-                BtnDeleteEntry.Content = (object)languageManager.m_PageActivity[24].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[24].ToString());
-                if (num > 0)
-                    BtnDeleteEntry.FontSize = (double)num;
-                BtnReShare.Content = (object)languageManager.m_PageActivity[25].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[25].ToString());
-                if (num > 0)
-                    BtnReShare.FontSize = (double)num;
-                MOUSE_AREA2.Content = (object)languageManager.m_PageActivity[5].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[5].ToString());
-                if (num > 0)
-                    MOUSE_AREA2.FontSize = (double)num;
-                KEYBOARD_AREA2.Content = (object)languageManager.m_PageActivity[6].ToString();
-                num = Convert.ToInt32(languageManager.m_PageActivity_Font[6].ToString());
-                if (num > 0)
-                    KEYBOARD_AREA2.FontSize = (double)num;
-                // From here on the captions come from m_Messages and m_PopupPage, and the Count
-                // check above does not cover them. m_Messages needs at least 15 entries, with
-                // index 14 the highest read. m_PopupPage needs at least 12 entries, with index 11
-                // the highest read. A shorter table throws partway through, after the activity
-                // captions above are already set.
-                NOTE_ACTIVITY.Text = languageManager.m_Messages[14].ToString();
-                num = Convert.ToInt32(languageManager.m_Messages_Font[14].ToString());
-                if (num > 0)
-                    NOTE_ACTIVITY.FontSize = (double)num;
-                NOTE_STAT.Text = languageManager.m_Messages[14].ToString();
-                num = Convert.ToInt32(languageManager.m_Messages_Font[14].ToString());
-                if (num > 0)
-                    NOTE_STAT.FontSize = (double)num;
-                MESSAGE.Text = languageManager.m_Messages[14].ToString();
-                num = Convert.ToInt32(languageManager.m_Messages_Font[14].ToString());
-                if (num > 0)
-                    MESSAGE.FontSize = (double)num;
-                // The delete and save buttons read popup entries 4 and 1. The STOP and PAUSE
-                // buttons read popup entries 10 and 11, shared between the keyboard and mouse
-                // versions.
-                BtnDeleteCurrent.Content = (object)languageManager.m_PopupPage[4].ToString();
-                num = Convert.ToInt32(languageManager.m_PopupPage_Font[4].ToString());
-                if (num > 0)
-                    BtnDeleteCurrent.FontSize = (double)num;
-                BtnSaveCurrent.Content = (object)languageManager.m_PopupPage[1].ToString();
-                num = Convert.ToInt32(languageManager.m_PopupPage_Font[1].ToString());
-                if (num > 0)
-                    BtnSaveCurrent.FontSize = (double)num;
-                KeyboardSTOP.Content = (object)languageManager.m_PopupPage[10].ToString();
-                num = Convert.ToInt32(languageManager.m_PopupPage_Font[10].ToString());
-                if (num > 0)
-                    KeyboardSTOP.FontSize = (double)num;
-                MouseSTOP.Content = (object)languageManager.m_PopupPage[10].ToString();
-                num = Convert.ToInt32(languageManager.m_PopupPage_Font[10].ToString());
-                if (num > 0)
-                    MouseSTOP.FontSize = (double)num;
-                KeyboardPAUSE.Content = (object)languageManager.m_PopupPage[11].ToString();
-                num = Convert.ToInt32(languageManager.m_PopupPage_Font[11].ToString());
-                if (num > 0)
-                    KeyboardPAUSE.FontSize = (double)num;
-                MousePAUSE.Content = (object)languageManager.m_PopupPage[11].ToString();
-                num = Convert.ToInt32(languageManager.m_PopupPage_Font[11].ToString());
-                if (num > 0)
-                    MousePAUSE.FontSize = (double)num;
-                // MIN2 and MIN3 both read message 0.
-                MIN2.Content = (object)languageManager.m_Messages[0].ToString();
-                num = Convert.ToInt32(languageManager.m_Messages_Font[0].ToString());
-                if (num > 0)
-                    MIN2.FontSize = (double)num;
-                MIN3.Content = (object)languageManager.m_Messages[0].ToString();
-                num = Convert.ToInt32(languageManager.m_Messages_Font[0].ToString());
-                // Because this is the last step, the early return only skips MIN3's size. Any step
-                // added after this point would also be skipped whenever message 0 has no positive
-                // size, so turn this back into an "if (num > 0)" guard before appending anything.
-                if (num <= 0)
-                    return;
-                MIN3.FontSize = (double)num;
-            }
-        }
+        private int g_nMouseClicksBySoftware;
+        private int g_nMouseScrollBySoftware;
+        private int g_nMouseDistanceBySoftware;
+        private int g_nMouseLeftOffBySoftware;
+        private MainPage.Macro.Macrox KeyData;
+        private bool g_bSupportStatic;
+        private int MouseCount;
+        private int KeyboardCount;
+        private int C;
+        private System.Windows.Media.Color m_BarColor;
+        private Label g_CurMSDISMIN;
+        private Label g_CurMSCLCMIN;
+        private Label g_CurKBCLCMIN;
+        private RadioButton g_CurTab;
+        /// <summary>
+        /// Static, so this reference lasts as long as the type is loaded rather than as long as one
+        /// window; a Mutex that becomes unreachable can be finalized and its handle closed.
+        /// </summary>
+        private static Mutex m_Mutex;
+        /// <summary>
+        /// The internal fields from here down to _contentLoaded hold the elements given an x:Name
+        /// in the window's markup, and InitializeComponent fills them. If a name is changed on only
+        /// one side, the field stays null.
+        /// </summary>
+        /// <summary>
+        /// The nine genre prefixes ARPG, ACT, OTHERS, FPS, SPG, SLG, RTS, AVG and RPG recur in the
+        /// S1 buttons, the St radio buttons and the groups of nine labels per genre below. Adding a
+        /// genre means adding matching names in all three sets.
+        /// </summary>
+        /// <summary>
+        /// K1 to K105 are 105 labels numbered without gaps. Any code that builds these names from a
+        /// number must stay within 1 to 105.
+        /// </summary>
+        /// <summary>
+        /// TKey and TKeyC come in pairs, a key label and its count label with the same number. The
+        /// numbering is shared across pages: 1 to 10 here, 11 to 20 after PageStatistics and 21 to
+        /// 30 after PageActivityStat. Each page's set therefore starts at a different offset.
+        /// </summary>
+        /// <summary>
+        /// Continues the shared pair numbering at 11; the pairs for this page run to 20.
+        /// </summary>
+        /// <summary>
+        /// Continues the shared pair numbering at 21; the pairs for this page run to 30.
+        /// </summary>
+        /// <summary>
+        /// There are ten mouse chart lines here and ten keyboard chart lines, KeyboardCharLine1 to
+        /// KeyboardCharLine10, further down. Code that addresses them by index relies on both sets
+        /// staying at ten.
+        /// </summary>
+        /// <summary>
+        /// InitializeComponent checks and sets this so the markup is loaded only once per instance.
+        /// </summary>
+        private bool _contentLoaded;
 
         /// <summary>
-        /// Sets the friends page tab and buttons from m_PageFriend and its parallel _Font table,
-        /// using the same text-then-size steps as the activity page.
+        /// This can return IntPtr.Zero, for example while activation is moving between windows, so
+        /// callers must handle a zero handle.
         /// </summary>
-        private void translatingPageFriend()
-        {
-            // The friends table must hold exactly 4 entries. With any other count the tab and
-            // buttons keep their current captions. The _Font table needs at least 4 entries,
-            // because index 3 is read below.
-            if (languageManager.m_PageFriend.Count != 4)
-                return;
-            // This is one scratch value, overwritten by each font entry before it is tested.
-            int num = 0;
-            TabFR.Content = (object)languageManager.m_PageFriend[0].ToString();
-            // A font entry that is not a whole number makes Convert.ToInt32 throw. In that case
-            // the controls after it keep their old captions.
-            num = Convert.ToInt32(languageManager.m_PageFriend_Font[0].ToString());
-            // Zero or a negative value keeps the control's current FontSize.
-            if (num > 0)
-                TabFR.FontSize = (double)num;
-            BtnDeleteFriend.Content = (object)languageManager.m_PageFriend[1].ToString();
-            num = Convert.ToInt32(languageManager.m_PageFriend_Font[1].ToString());
-            if (num > 0)
-                BtnDeleteFriend.FontSize = (double)num;
-            // BtnSend reads entry 3, the highest index the 4-entry check allows.
-            BtnSend.Content = (object)languageManager.m_PageFriend[3].ToString();
-            num = Convert.ToInt32(languageManager.m_PageFriend_Font[3].ToString());
-            // This return only skips BtnSend's size because nothing follows it. A step added after
-            // this point would be skipped whenever entry 3 has no positive size.
-            if (num <= 0)
-                return;
-            BtnSend.FontSize = (double)num;
-        }
+        [DllImport("user32.dll", ExactSpelling=true, CharSet=CharSet.Auto)]
+        private static extern IntPtr GetForegroundWindow();
+        /// <summary>
+        /// The return value is the id of the thread that created the window, and the process id
+        /// comes back through the out parameter. With SetLastError set, Marshal.GetLastWin32Error
+        /// gives the cause when the result is 0.
+        /// </summary>
+        [DllImport("user32.dll", CharSet=CharSet.Auto, SetLastError=true)]
+        private static extern int GetWindowThreadProcessId(IntPtr handle, out int processId);
+        /// <summary>
+        /// Either argument may be null to match any class or any title. IntPtr.Zero means no
+        /// top-level window matched.
+        /// </summary>
+        [DllImport("user32.dll")]
+        public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+        /// <summary>
+        /// Windows may refuse to bring a window forward and flash its taskbar button instead, so a
+        /// false result is an ordinary outcome rather than an exception.
+        /// </summary>
+        [DllImport("user32.dll")]
+        public static extern bool SetForegroundWindow(IntPtr hWnd);
+        /// <summary>
+        /// ShowWindowAsync posts the show request to the window's own thread and returns at once. A
+        /// true result only means the request was started, not that the window has changed yet.
+        /// </summary>
+        [DllImport("user32.dll")]
+        private static extern bool ShowWindowAsync(IntPtr hWnd, int nCmdShow);
+        /// <summary>
+        /// Win32 SendMessage runs the target window's procedure and does not return until that
+        /// window has handled the message, so a target whose thread is blocked also blocks the
+        /// caller.
+        /// </summary>
+        [DllImport("user32.dll")]
+        public static extern long SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam);
+        /// <summary>
+        /// ExactSpelling makes the loader bind only to the entry point named exactly MoveWindow.
+        /// For a top-level window the coordinates are screen coordinates, and a false Repaint
+        /// leaves the exposed area unpainted until the next redraw.
+        /// </summary>
+        [DllImport("User32.dll", ExactSpelling=true, CharSet=CharSet.Ansi, SetLastError=true)]
+        private static extern bool MoveWindow(IntPtr hWnd, int x, int y, int w, int h, bool Repaint);
+        /// <summary>
+        /// ShowWindow command that restores a minimized or maximized window to its normal size and
+        /// position.
+        /// </summary>
+        private const int SW_RESTORE = 9;
+        /// <summary>
+        /// ShowWindow command that activates and shows the window, restoring it first if it is
+        /// minimized or maximized.
+        /// </summary>
+        private const int SW_SHOWNORMAL = 1;
+        private MainWindow.Accumulator g_accumulatedRecord;
     }
 }

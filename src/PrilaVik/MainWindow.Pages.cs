@@ -109,7 +109,7 @@ namespace PrilaVik
         };
 
         /// <summary>
-        /// Puts every control created in MainWindow.7 under its parent and Main into the window.
+        /// Puts every control created in MainWindow.Controls.cs under its parent and Main into the window.
         /// A Grid parent gets one column for up to three cells and a square of columns above
         /// that; the page area of Main takes the rest of the window. MessagesList sits in a
         /// ScrollViewer, which the message list scrolls to its end.
