@@ -26,8 +26,8 @@ namespace Tests
             LoadTable();
             Language.LanguageSelect(1033, false);
             Assert.Equal("Exit", Language.LanguageArray[9][0]);
-            Assert.Equal(new[] { "A", "04" }, Functions.RetuenKeyboardHScanCode(0x41, 0, 0, 0x100));
-            Assert.Equal(new[] { "Left Shift", "E1" }, Functions.RetuenKeyboardHScanCode(16, 0x2A, 0, 0x100));
+            Assert.Equal(new[] { "A", "04" }, Functions.ReturnKeyboardHScanCode(0x41, 0, 0, 0x100));
+            Assert.Equal(new[] { "Left Shift", "E1" }, Functions.ReturnKeyboardHScanCode(16, 0x2A, 0, 0x100));
 
             Language.LanguageSelect(1028, false);
             Assert.Equal("結束", Language.LanguageArray[9][0]);
@@ -40,9 +40,9 @@ namespace Tests
         {
             LoadTable();
             Language.LanguageSelect(1031, false);
-            Assert.Equal("Z", Functions.RetuenKeyboardHScanCode(0x59, 0, 0, 0x100)[0]);
+            Assert.Equal("Z", Functions.ReturnKeyboardHScanCode(0x59, 0, 0, 0x100)[0]);
             Language.LanguageSelect(1033, false);
-            Assert.Equal("Y", Functions.RetuenKeyboardHScanCode(0x59, 0, 0, 0x100)[0]);
+            Assert.Equal("Y", Functions.ReturnKeyboardHScanCode(0x59, 0, 0, 0x100)[0]);
         }
 
         [Fact]

@@ -68,7 +68,7 @@ namespace Iris
             MainPage.Language.SetLanguage(Main.Children, Old, New);
         }
 
-        public void LanguageChenged(int Old, int New)
+        public void LanguageChanged(int Old, int New)
         {
             UpdateUILanguage(Old, New);
         }
@@ -108,13 +108,13 @@ namespace Iris
         /// flags and motion of a mouse report, or the bytes of a HID report. Key strokes are also
         /// listed on the macro page.
         /// </summary>
-        public void processUIRawInpuptMessage(ArrayList[] Data)
+        public void processUIRawInputMessage(ArrayList[] Data)
         {
             int Type = Convert.ToInt32(Data[0][(int)eRawData.Type]);
             if (Type == (int)eRIM_TYPE.Keyboard && Data[2].Count >= 5)
             {
                 int Flags = Convert.ToInt32(Data[2][1]);
-                string[] Key = Functions.RetuenKeyboardHScanCode(Convert.ToInt32(Data[2][3]), Convert.ToInt32(Data[2][0]), Flags, Convert.ToInt32(Data[2][4]));
+                string[] Key = Functions.ReturnKeyboardHScanCode(Convert.ToInt32(Data[2][3]), Convert.ToInt32(Data[2][0]), Flags, Convert.ToInt32(Data[2][4]));
                 InputText.Content = Key[0];
                 if (Key[0] != null && PageMacro.Visibility == Visibility.Visible)
                 {

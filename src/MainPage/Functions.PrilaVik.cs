@@ -76,7 +76,7 @@ namespace MainPage
             // Reads one byte at Address from the mouse. A value is accepted only when two reads in
             // a row agree and the second reply starts with 0xB0, 0xC0. DevicePath must be
             // non-empty, because the one-byte fallback from GetFeature has no index 5.
-            byte[] RetuenArray = null;
+            byte[] ReturnArray = null;
             int i = 0;
 
             // At most 30 attempts. Each attempt makes two SetFeature calls of at least 5 ms each,
@@ -88,30 +88,30 @@ namespace MainPage
                 // sent as 0x23, 0x01. Addresses above 65535 lose their upper bits in the byte
                 // cast.
                 SetFeature(new byte[] { 0x00, 0xDF, (byte)((Address) % 256), (byte)((Address) / 256), 0x00 }, DevicePath, 9);
-                RetuenArray = GetFeature(0, DevicePath, 9);
+                ReturnArray = GetFeature(0, DevicePath, 9);
 
                 // Byte 5 of the first reply is kept so the second read can confirm it.
-                byte TempA = RetuenArray[5];
+                byte TempA = ReturnArray[5];
 
                 SetFeature(new byte[] { 0x00, 0xDF, (byte)((Address) % 256), (byte)((Address) / 256), 0x00 }, DevicePath, 9);
-                RetuenArray = GetFeature(0, DevicePath, 9);
+                ReturnArray = GetFeature(0, DevicePath, 9);
 
                 // If the two reads disagree, the reply is not trusted even when its header is
                 // valid.
-                if (RetuenArray[1] == 0xB0 && RetuenArray[2] == 0xC0 && TempA != RetuenArray[5])
+                if (ReturnArray[1] == 0xB0 && ReturnArray[2] == 0xC0 && TempA != ReturnArray[5])
                 {
                     // Overwriting the header byte makes the loop condition see a non-matching
                     // reply, which forces another attempt.
-                    RetuenArray[1] = 0xB1;
+                    ReturnArray[1] = 0xB1;
                 }
 
-            } while (i != 30 && (RetuenArray[1] != 0xB0 || RetuenArray[2] != 0xC0));
+            } while (i != 30 && (ReturnArray[1] != 0xB0 || ReturnArray[2] != 0xC0));
 
             // After 30 failed attempts the method returns 0, which callers cannot tell apart from
             // a stored value of 0.
-            if (RetuenArray[1] == 0xB0 && RetuenArray[2] == 0xC0)
+            if (ReturnArray[1] == 0xB0 && ReturnArray[2] == 0xC0)
             {
-                return RetuenArray[5];
+                return ReturnArray[5];
             }
             else
             {
@@ -278,7 +278,7 @@ namespace MainPage
         }
         
         //回傳10進位鍵值轉換
-        internal static string[] RetuenKeyboardHScanCode(int VirtualKeyCode, int Code1, int Code2, int Code3)
+        internal static string[] ReturnKeyboardHScanCode(int VirtualKeyCode, int Code1, int Code2, int Code3)
         {
             // Maps a Windows virtual-key code to a pair of strings taken from Language. Keys with
             // no mapping return a two-element array of nulls, never null itself. Code1 is compared

@@ -462,7 +462,7 @@ namespace MainPage
         /// left or right Shift and Code2 selects a variant for modifiers. Keys that are unknown or
         /// unmatched return a two-element array of nulls.
         /// </summary>
-        internal static string[] RetuenKeyboardHScanCode(int VirtualKeyCode, int Code1, int Code2, int Code3)
+        internal static string[] ReturnKeyboardHScanCode(int VirtualKeyCode, int Code1, int Code2, int Code3)
         {
 
             switch (VirtualKeyCode)

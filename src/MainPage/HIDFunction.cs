@@ -56,7 +56,7 @@ namespace MainPage
             {
                 string DevicePath = ShareCode.MouseDeviceName[0];
                 IntPtr hInfoSet = IntPtr.Zero;                
-                bool anwidth;
+                bool interfaceFound;
                 IntPtr DeviceInfoList;
                 int memberindex = 0;
 
@@ -65,7 +65,7 @@ namespace MainPage
 
                 DevicePath = "";
                 hInfoSet = IntPtr.Zero;
-                anwidth = false;
+                interfaceFound = false;
                 DeviceInfoList = IntPtr.Zero;
                 memberindex = 0;
 
@@ -85,7 +85,7 @@ namespace MainPage
                     return null;
 
                 //列舉出所有的HID裝置
-                anwidth = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
+                interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                 ArrayList OutputList = new ArrayList();
 
                 //開始逐一處理傳回的HID裝置
@@ -93,14 +93,14 @@ namespace MainPage
                 {
                     // Enumeration stops at the first index that returns false. If index 0 fails,
                     // the list is empty.
-                    if (anwidth)
+                    if (interfaceFound)
                     {
                         DevicePath = GetDevicePath(DeviceInfoList, ref DeviceInterfaceData);
                         if (DevicePath != null) OutputList.Add(DevicePath);
                         memberindex++;
-                        anwidth = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
+                        interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                     }
-                } while (anwidth);
+                } while (interfaceFound);
 
                 // The set can be freed here because the paths have already been copied out as
                 // strings.
@@ -336,7 +336,7 @@ namespace MainPage
             {
                 string DevicePath = "";
                 IntPtr hInfoSet = IntPtr.Zero;
-                bool anwidth;
+                bool interfaceFound;
                 IntPtr DeviceInfoList;
                 int memberindex = 0;
 
@@ -345,7 +345,7 @@ namespace MainPage
 
                 DevicePath = "";
                 hInfoSet = IntPtr.Zero;
-                anwidth = false;
+                interfaceFound = false;
                 DeviceInfoList = IntPtr.Zero;
                 memberindex = 0;
 
@@ -364,20 +364,20 @@ namespace MainPage
                     return null;
 
                 //列舉出所有的HID裝置
-                anwidth = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
+                interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                 ArrayList OutputList = new ArrayList();
 
                 //開始逐一處理傳回的HID裝置
                 do
                 {
-                    if (anwidth)
+                    if (interfaceFound)
                     {
                         DevicePath = GetDevicePath(DeviceInfoList, ref DeviceInterfaceData);
                         if (DevicePath != null) OutputList.Add(DevicePath);
                         memberindex++;
-                        anwidth = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
+                        interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                     }
-                } while (anwidth);
+                } while (interfaceFound);
 
                 NativeMethods.SetupDiDestroyDeviceInfoList(DeviceInfoList);
 

@@ -10,7 +10,7 @@ namespace MainPage
     /// </summary>
     static class Macro
     {
-        internal class Macrox
+        internal class MacroEntry
         {
             public string No = "";
             public string Button = "";
@@ -29,7 +29,7 @@ namespace MainPage
         /// <summary>
         /// Reads the keyboard report of a WM_INPUT message.
         /// </summary>
-        internal static Macrox RecordMacro(IntPtr hwnd, int Msg, IntPtr wParam, IntPtr lParam)
+        internal static MacroEntry RecordMacro(IntPtr hwnd, int Msg, IntPtr wParam, IntPtr lParam)
         {
             ArrayList[] Raw = Functions.GetRawData(lParam);
             return KeyStroke(Convert.ToInt32(Raw[2][3]), Convert.ToInt32(Raw[2][0]), Convert.ToInt32(Raw[2][1]), Convert.ToInt32(Raw[2][4]));
@@ -39,10 +39,10 @@ namespace MainPage
         /// Flags bit 0 is RI_KEY_BREAK, set when the key goes up. A key with no label gets the
         /// number FFFFFFFF, which parses to -1, so the callers' range check skips it.
         /// </summary>
-        internal static Macrox KeyStroke(int VirtualKey, int MakeCode, int Flags, int Message)
+        internal static MacroEntry KeyStroke(int VirtualKey, int MakeCode, int Flags, int Message)
         {
-            string[] Key = Functions.RetuenKeyboardHScanCode(VirtualKey, MakeCode, Flags, Message);
-            Macrox Data = new Macrox();
+            string[] Key = Functions.ReturnKeyboardHScanCode(VirtualKey, MakeCode, Flags, Message);
+            MacroEntry Data = new MacroEntry();
             Data.No = string.IsNullOrEmpty(Key[1]) ? "FFFFFFFF" : Key[1];
             Data.Button = Key[0] ?? "";
             Data.Action = (Flags & 1) == 0 ? "Press" : "Release";

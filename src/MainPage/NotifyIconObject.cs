@@ -38,7 +38,7 @@ namespace MainPage
         {
             // Pixel sizes and font sizes below are divided by this matrix's scale factors. With
             // M11 = 1.25, a width of 150 becomes 120 and a font size of 10 becomes 8.
-            Matrix M = SclaeForm.Scale();
+            Matrix M = ScaleForm.Scale();
 
             X = W;
 

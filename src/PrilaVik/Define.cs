@@ -78,7 +78,7 @@ namespace PrilaVik
         internal static String urlForgotPassword = "http://plus.gamestats.example/en/site/forgetPwd";
         internal static String urlForgot = "http://plus.gamestats.example/en/site/forgot/";
 
-        internal static String urlPictrues = "http://plus.gamestats.example/public/upload/";
+        internal static String urlPictures = "http://plus.gamestats.example/public/upload/";
 
 
 
@@ -86,8 +86,8 @@ namespace PrilaVik
 
         internal static String StatFileNameFilter = "Statistics File(*.Sat)|*.sat";
         internal static String ApplicatPath = "\\Valtetor\\PelbeRex PLUS\\";
-        internal static String DownloadStorge = "Downlaod\\";
-        internal static String PictrueStorge = "Pictures\\";
+        internal static String DownloadStorage = "Downlaod\\";
+        internal static String PictureStorage = "Pictures\\";
         internal static String DeviceStorage = "Statistic\\";
         internal static String SecurityStorage = "Security\\";
 
@@ -102,8 +102,8 @@ namespace PrilaVik
 
         internal static String urlFacebookHome = "https://www.facebook.com";
         internal static String urlFacebookLogin = "https://www.facebook.com/dialog/oauth?client_id={0}&type=user_agent&display=popup&response_type=token&redirect_uri=https://www.facebook.com/connect/login_success.html";
-        internal static String urlFacebookReqEMai = "https://www.facebook.com/dialog/oauth?client_id={0}&scope={1}&display=popup&redirect_uri=http://www.facebook.com/connect/login_success.html&response_type=token";
-        internal static String cookieFacebok = "c_user=; expires={0:R}; path=/; domain=.facebook.com";
+        internal static String urlFacebookReqEMail = "https://www.facebook.com/dialog/oauth?client_id={0}&scope={1}&display=popup&redirect_uri=http://www.facebook.com/connect/login_success.html&response_type=token";
+        internal static String cookieFacebook = "c_user=; expires={0:R}; path=/; domain=.facebook.com";
 
 
 

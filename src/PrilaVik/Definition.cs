@@ -54,7 +54,7 @@ namespace PrilaVik
     };
 
     /// <summary>
-    /// The AlterType of ShowAlterMessage: 1 offers ABORT (back to the start page) or OK (back to
+    /// The AlertType of ShowAlertMessage: 1 offers ABORT (back to the start page) or OK (back to
     /// the recording).
     /// </summary>
     public enum kMessageForm

@@ -15,7 +15,7 @@ namespace PrilaVik
         public String PersonalStatisticsFolder { get; set; }
         public String PersonalPictureFolder { get; set; }
         public String PersonalDownloadFolder { get; set; }
-        public String PersonalSecurotyFolder { get; set; }
+        public String PersonalSecurityFolder { get; set; }
 
         public void initializeApplicationPath()
         {
@@ -35,13 +35,13 @@ namespace PrilaVik
         public void createHomePath(String personalPath)
         {
             PersonalStatisticsFolder = personalPath + Define.DeviceStorage;
-            PersonalPictureFolder = personalPath + Define.PictrueStorge;
-            PersonalDownloadFolder = personalPath + Define.DownloadStorge;
-            PersonalSecurotyFolder = personalPath + Define.SecurityStorage;
+            PersonalPictureFolder = personalPath + Define.PictureStorage;
+            PersonalDownloadFolder = personalPath + Define.DownloadStorage;
+            PersonalSecurityFolder = personalPath + Define.SecurityStorage;
 
             Directory.CreateDirectory(PersonalStatisticsFolder);
             Directory.CreateDirectory(PersonalPictureFolder);
-            Directory.CreateDirectory(PersonalSecurotyFolder);
+            Directory.CreateDirectory(PersonalSecurityFolder);
             Directory.CreateDirectory(PersonalDownloadFolder);
 
 
@@ -49,7 +49,7 @@ namespace PrilaVik
 
 
         }
-        public bool isStatFileExit(String fileName)
+        public bool isStatFileExist(String fileName)
         {
             if (fileName == null)
                 return false;
@@ -59,7 +59,7 @@ namespace PrilaVik
         }
         public bool isExistNewerStatFile(String fileName, String recordDateString)
         {
-            if (!isStatFileExit(fileName))
+            if (!isStatFileExist(fileName))
                 return false;
 
             String filePath = PersonalStatisticsFolder + fileName;
@@ -101,7 +101,7 @@ namespace PrilaVik
             }
             return false;
         }
-        public bool loadingStatBulletinBorad(String fileName, out BulletinBoard bulletinBoard)
+        public bool loadingStatBulletinBoard(String fileName, out BulletinBoard bulletinBoard)
         {
             Int32 year;
             Int32 mon;
@@ -115,7 +115,7 @@ namespace PrilaVik
             if (fileName == null || fileName.Length <= 0)
                 return false;
 
-            if (!isStatFileExit(fileName))
+            if (!isStatFileExist(fileName))
                 return false;
 
             String filePath = PersonalStatisticsFolder + fileName;
@@ -168,7 +168,7 @@ namespace PrilaVik
             if (fileName == null || fileName.Length <= 0)
                 return byBuffer;
 
-            if (!isStatFileExit(fileName))
+            if (!isStatFileExist(fileName))
                 return byBuffer;
 
             String filePath = PersonalStatisticsFolder + fileName;
@@ -238,7 +238,7 @@ namespace PrilaVik
                     {
                         writeFile.SetLength(0);
                         bIsCreateNewRecord = true;
-                        byStatBuffer = creatingdNewStatDataHeader(ref byBuffer);
+                        byStatBuffer = creatingNewStatDataHeader(ref byBuffer);
                     }
                     else
                     {
@@ -251,7 +251,7 @@ namespace PrilaVik
                 else
                 {
                     bIsCreateNewRecord = true;
-                    byStatBuffer = creatingdNewStatDataHeader(ref byBuffer);
+                    byStatBuffer = creatingNewStatDataHeader(ref byBuffer);
                 }
 
                 BinaryWriter writeBuffer = new BinaryWriter(writeFile);
@@ -286,7 +286,7 @@ namespace PrilaVik
             if (fileName == null || fileName.Length <= 0)
                 return;
 
-            if (!isStatFileExit(fileName))
+            if (!isStatFileExist(fileName))
                 return;
 
             String filePath = PersonalStatisticsFolder + fileName;
@@ -332,7 +332,7 @@ namespace PrilaVik
             return;
         }
 
-        public byte[] creatingdNewStatDataHeader(ref byte[] byInBuffer)
+        public byte[] creatingNewStatDataHeader(ref byte[] byInBuffer)
         {
             byte[] statBuffer = new byte[160];
 

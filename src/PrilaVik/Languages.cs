@@ -178,17 +178,17 @@ namespace PrilaVik
             if (!File.Exists(strFileName)) return false;
 
             bool haveFile = false;
-            using (var CrrentFile = new StreamReader(strFileName))
+            using (var CurrentFile = new StreamReader(strFileName))
             {
-                haveFile = parsingToken(CrrentFile, 5, m_MainPage, m_MainPage_Font);
-                haveFile = haveFile && parsingToken(CrrentFile, 3, m_PageRegister, m_PageRegister_Font);
-                haveFile = haveFile && parsingToken(CrrentFile, 5, m_PageStart, m_PageStart_Font);
-                haveFile = haveFile && parsingToken(CrrentFile, 30, m_PageActivity, m_PageActivity_Font);
-                haveFile = haveFile && parsingToken(CrrentFile, 4, m_PageFriend, m_PageFriend_Font);
-                haveFile = haveFile && parsingToken(CrrentFile, 14, m_PageSetting, m_PageSetting_Font);
-                haveFile = haveFile && parsingToken(CrrentFile, 6, m_PageLogout, m_PageLogout_Font);
-                haveFile = haveFile && parsingToken(CrrentFile, 13, m_PopupPage, m_PopupPage_Font);
-                haveFile = haveFile && parsingToken(CrrentFile, 15, m_Messages, m_Messages_Font);
+                haveFile = parsingToken(CurrentFile, 5, m_MainPage, m_MainPage_Font);
+                haveFile = haveFile && parsingToken(CurrentFile, 3, m_PageRegister, m_PageRegister_Font);
+                haveFile = haveFile && parsingToken(CurrentFile, 5, m_PageStart, m_PageStart_Font);
+                haveFile = haveFile && parsingToken(CurrentFile, 30, m_PageActivity, m_PageActivity_Font);
+                haveFile = haveFile && parsingToken(CurrentFile, 4, m_PageFriend, m_PageFriend_Font);
+                haveFile = haveFile && parsingToken(CurrentFile, 14, m_PageSetting, m_PageSetting_Font);
+                haveFile = haveFile && parsingToken(CurrentFile, 6, m_PageLogout, m_PageLogout_Font);
+                haveFile = haveFile && parsingToken(CurrentFile, 13, m_PopupPage, m_PopupPage_Font);
+                haveFile = haveFile && parsingToken(CurrentFile, 15, m_Messages, m_Messages_Font);
             }
             return haveFile;
         }

@@ -16,7 +16,7 @@ namespace PrilaVik
 {
     public partial class MainWindow : Window, INotifyPropertyChanged
     {
-        #region Loginin & Logout
+        #region Login & Logout
 
 
         public bool loginToServer(Button X)
@@ -169,14 +169,14 @@ namespace PrilaVik
             {
                 passwordBox.Password = "";
 
-                ShowAlterMessage(languageManager.m_Messages[5].ToString(), 2);
+                ShowAlertMessage(languageManager.m_Messages[5].ToString(), 2);
 
                 return false;
             }
             return     true;
         }
 
-        #endregion Loginin & Logout
+        #endregion Login & Logout
 
         #region UI_Event_Handling
         //UI event Handling
@@ -272,7 +272,7 @@ namespace PrilaVik
             }
         }
 
-        private void continueLogou(object sender, RoutedEventArgs e)
+        private void continueLogout(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -322,7 +322,7 @@ namespace PrilaVik
         }
 
 
-        public void ShowAlterMessage( string msg , int AlterType = 0)
+        public void ShowAlertMessage( string msg , int AlertType = 0)
         {
             AlterDesc.Text = msg;
             if (ErrorPopup.IsVisible == true)
@@ -332,33 +332,33 @@ namespace PrilaVik
 
             AlterPopup.Visibility = System.Windows.Visibility.Visible;
 
-            g_AlterType = AlterType;
-            if ( AlterType == 0)
+            g_AlertType = AlertType;
+            if ( AlertType == 0)
             {
                 BtnAbort.Content = languageManager.m_PopupPage[2];
                 BtnUpdate.Content = languageManager.m_PopupPage[1];
             }
-            else if (g_AlterType == 1)
+            else if (g_AlertType == 1)
             {
                 BtnAbort.Content = languageManager.m_PopupPage[2];
                 BtnUpdate.Content = languageManager.m_PopupPage[5];
             }
-            else if (g_AlterType == 2)
+            else if (g_AlertType == 2)
             {
                 BtnAbort.Content = languageManager.m_PopupPage[4];
                 BtnUpdate.Content = languageManager.m_PopupPage[6];
             }
-            else if (g_AlterType == 3)
+            else if (g_AlertType == 3)
             {
                 BtnAbort.Content = languageManager.m_PopupPage[2];
                 BtnUpdate.Content = languageManager.m_PopupPage[1];
             }
-            else if (g_AlterType == 4)
+            else if (g_AlertType == 4)
             {
                 BtnAbort.Content = languageManager.m_PopupPage[2];
                 BtnUpdate.Content = languageManager.m_PopupPage[6];
             }
-            else if (g_AlterType == 5)
+            else if (g_AlertType == 5)
             {
                 BtnAbort.Content = languageManager.m_PopupPage[2];
                 BtnUpdate.Content = languageManager.m_PopupPage[7];
@@ -366,25 +366,25 @@ namespace PrilaVik
         }
         private void BtnAbort_Clicked(object sender, RoutedEventArgs e)
         {
-            if (g_AlterType == 0)
+            if (g_AlertType == 0)
                 return;
-            else if (g_AlterType == 1)
+            else if (g_AlertType == 1)
             {// on Cancel
                 cancelSave(sender, e);
             }
-            else if (g_AlterType == 2)
+            else if (g_AlertType == 2)
             {
                 cancelLogout(sender, e);
             }
-            else if (g_AlterType == 3)
+            else if (g_AlertType == 3)
             {
                 abortMemberInformation(sender, e);
             }
-            else if (g_AlterType == 4)
+            else if (g_AlertType == 4)
             {
                 keepOlderVersion(sender, e);
             }
-            else if( g_AlterType == 5)
+            else if( g_AlertType == 5)
             {
                 cancelUpdate( sender, e);
             }
@@ -392,28 +392,28 @@ namespace PrilaVik
 
         private void BtnUpdate_Clicked(object sender, RoutedEventArgs e)
         {
-            if (g_AlterType == 0)
+            if (g_AlertType == 0)
                 return;
-            else if (g_AlterType == 1)
+            else if (g_AlertType == 1)
             {// on Continue
                 continueSave(sender, e);
             }
-            else if (g_AlterType == 2)
+            else if (g_AlertType == 2)
             {
-                continueLogou(sender, e);
+                continueLogout(sender, e);
             }
-            else if (g_AlterType == 3)
+            else if (g_AlertType == 3)
             {
                 updatingMemberInformation(sender, e);
             }
-            else if (g_AlterType == 4)
+            else if (g_AlertType == 4)
             {
                 LockUI(true);
                 JobScheduleTimer.Interval = new TimeSpan(0, 0, 0, 0, 1);
                 JobScheduleTimer.Tick += new EventHandler(downloadingNewerVersion);
                 JobScheduleTimer.Start();
             }
-            else if (g_AlterType == 5)
+            else if (g_AlertType == 5)
             {
                 updateNow(sender, e);
             }
@@ -538,9 +538,9 @@ namespace PrilaVik
             return uVersion;
         }
 
-        public MemberVaribaleData collectingUserAccountSettings()
+        public MemberVariableData collectingUserAccountSettings()
         {
-            MemberVaribaleData memberVarData = new MemberVaribaleData();
+            MemberVariableData memberVarData = new MemberVariableData();
             memberVarData.m_id = g_UserID;
 
             DateTime curDT = new DateTime();
@@ -643,7 +643,7 @@ namespace PrilaVik
             }
             else if (g_memberSettingsChanged == true)
             {
-                ShowAlterMessage(languageManager.m_Messages[6].ToString(), 3);
+                ShowAlertMessage(languageManager.m_Messages[6].ToString(), 3);
                 return true;
             }
 
@@ -701,7 +701,7 @@ namespace PrilaVik
 
         private bool queryForDownloadNewVersion()
         {
-            ShowAlterMessage(languageManager.m_Messages[7].ToString(), 4);
+            ShowAlertMessage(languageManager.m_Messages[7].ToString(), 4);
 
             return true;
         }
@@ -710,7 +710,7 @@ namespace PrilaVik
         {
             try
             {
-                ShowAlterMessage(languageManager.m_Messages[8].ToString(), 5);
+                ShowAlertMessage(languageManager.m_Messages[8].ToString(), 5);
             }
             catch (Exception ex)
             {
@@ -853,7 +853,7 @@ namespace PrilaVik
             }
             else
             {
-                createNativeMessagesy();
+                createNativeMessages();
             } 
         }
 

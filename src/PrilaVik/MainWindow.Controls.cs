@@ -736,7 +736,7 @@ namespace PrilaVik
         internal Image LockAP = new Image { Name = "LockAP" };
     #endregion
 
-    #region PUBLIC - Event triger
+    #region PUBLIC - Event trigger
         //화면 요소의 이벤트 연결.
         public void InitializeComponent()
         {

@@ -691,7 +691,7 @@ namespace PrilaVik
         /// at offset 0 is always 164. Entries whose type is not "update" or "add" (in any case)
         /// return null and build nothing.
         /// </summary>
-        public byte[] paringDeviceRecord(syncDetail record)
+        public byte[] parsingDeviceRecord(syncDetail record)
         {
             byte[] bb = new byte[40 * 1024]; //40kbyte, (40byte * 1024 record => 40byte*1024*365)
             int byteIndex = 4;

@@ -17,7 +17,7 @@ namespace PrilaVik
     /// </summary>
     public partial class MainWindow : Window, INotifyPropertyChanged
     {
-        #region Post currect activity
+        #region Post current activity
         /// <summary>
         /// Posts the current activity record. Returns false after showing a message on connection
         /// failure, a rejected command, or any exception.
@@ -78,7 +78,7 @@ namespace PrilaVik
 
         //View
 
-        private Button buildingContactItem(string Name, string Msg, Uri uirPhoto)
+        private Button buildingContactItem(string Name, string Msg, Uri uriPhoto)
         {
             Grid Background = new Grid();
             Background.Width = 220;
@@ -91,27 +91,27 @@ namespace PrilaVik
             Photo.Height = 36;
             Photo.HorizontalAlignment = HorizontalAlignment.Left;
             Photo.VerticalAlignment = VerticalAlignment.Top;
-            if (uirPhoto != null)
+            if (uriPhoto != null)
             {
-                MainPage.LabelSet.BackGround(Photo, uirPhoto);
+                MainPage.LabelSet.BackGround(Photo, uriPhoto);
             }
             else
             {
-                Label defultPhoto = new Label();
-                defultPhoto.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 255));
-                defultPhoto.Margin = new Thickness(2, 6, 0, 0);
-                defultPhoto.Padding = new Thickness(0, 0, 0, 0);
-                defultPhoto.Width = 34;
-                defultPhoto.FontSize = 8;
-                defultPhoto.HorizontalAlignment = HorizontalAlignment.Center;
-                defultPhoto.VerticalAlignment = VerticalAlignment.Center;
-                defultPhoto.FontFamily = new FontFamily("Arial Black");
-                defultPhoto.Content = "PHOTO";
+                Label defaultPhoto = new Label();
+                defaultPhoto.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 255));
+                defaultPhoto.Margin = new Thickness(2, 6, 0, 0);
+                defaultPhoto.Padding = new Thickness(0, 0, 0, 0);
+                defaultPhoto.Width = 34;
+                defaultPhoto.FontSize = 8;
+                defaultPhoto.HorizontalAlignment = HorizontalAlignment.Center;
+                defaultPhoto.VerticalAlignment = VerticalAlignment.Center;
+                defaultPhoto.FontFamily = new FontFamily("Arial Black");
+                defaultPhoto.Content = "PHOTO";
                 // Seeded from the clock. Avatars built within the same clock tick get the same
                 // colour.
                 Random rnd = new Random((int)DateTime.Now.Ticks);
                 Photo.Background = new SolidColorBrush(Color.FromRgb((byte)rnd.Next(256), (byte)rnd.Next(256), (byte)rnd.Next(256)));
-                Photo.Children.Add(defultPhoto);
+                Photo.Children.Add(defaultPhoto);
             }
 
             Label LabelName = new Label();
@@ -172,7 +172,7 @@ namespace PrilaVik
             return friendItem;
         }
 
-        private Button buildingFriendItem(string Id, string Name, string Msg = null, Uri uirPhoto = null)
+        private Button buildingFriendItem(string Id, string Name, string Msg = null, Uri uriPhoto = null)
         {
             Grid Background = new Grid();
             Background.Width = 260;
@@ -185,25 +185,25 @@ namespace PrilaVik
             Photo.Height = 44;
             Photo.HorizontalAlignment = HorizontalAlignment.Left;
             Photo.VerticalAlignment = VerticalAlignment.Top;
-            if (uirPhoto != null)
+            if (uriPhoto != null)
             {
-                MainPage.LabelSet.BackGround(Photo, uirPhoto);
+                MainPage.LabelSet.BackGround(Photo, uriPhoto);
             }
             else
             {
-                Label defultPhoto = new Label();
-                defultPhoto.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 255));
-                defultPhoto.Margin = new Thickness(3, 6, 0, 0);
-                defultPhoto.Padding = new Thickness(0, 0, 0, 0);
-                defultPhoto.Width = 40;
-                defultPhoto.FontSize = 10;
-                defultPhoto.HorizontalAlignment = HorizontalAlignment.Center;
-                defultPhoto.VerticalAlignment = VerticalAlignment.Center;
-                defultPhoto.FontFamily = new FontFamily("Arial Black");
-                defultPhoto.Content = "PHOTO";
+                Label defaultPhoto = new Label();
+                defaultPhoto.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 255));
+                defaultPhoto.Margin = new Thickness(3, 6, 0, 0);
+                defaultPhoto.Padding = new Thickness(0, 0, 0, 0);
+                defaultPhoto.Width = 40;
+                defaultPhoto.FontSize = 10;
+                defaultPhoto.HorizontalAlignment = HorizontalAlignment.Center;
+                defaultPhoto.VerticalAlignment = VerticalAlignment.Center;
+                defaultPhoto.FontFamily = new FontFamily("Arial Black");
+                defaultPhoto.Content = "PHOTO";
                 Random rnd = new Random((int)DateTime.Now.Ticks);
                 Photo.Background = new SolidColorBrush(Color.FromRgb((byte)rnd.Next(256), (byte)rnd.Next(256), (byte)rnd.Next(256)));
-                Photo.Children.Add(defultPhoto);
+                Photo.Children.Add(defaultPhoto);
             }
 
             Label LabelName = new Label();
@@ -250,7 +250,7 @@ namespace PrilaVik
             return friendItem;
         }
 
-        private Grid buildingReceiveMessageItem(string Time, string Msg, string Name, Uri uirPhoto = null)
+        private Grid buildingReceiveMessageItem(string Time, string Msg, string Name, Uri uriPhoto = null)
         {
 
             Grid Photo = new Grid();
@@ -259,25 +259,25 @@ namespace PrilaVik
             Photo.Height = 44;
             Photo.HorizontalAlignment = HorizontalAlignment.Left;
             Photo.VerticalAlignment = VerticalAlignment.Top;
-            if (uirPhoto != null)
+            if (uriPhoto != null)
             {
-                MainPage.LabelSet.BackGround(Photo, uirPhoto);
+                MainPage.LabelSet.BackGround(Photo, uriPhoto);
             }
             else
             {
-                Label defultPhoto = new Label();
-                defultPhoto.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 255));
-                defultPhoto.Margin = new Thickness(3, 6, 0, 0);
-                defultPhoto.Padding = new Thickness(0, 0, 0, 0);
-                defultPhoto.Width = 40;
-                defultPhoto.FontSize = 10;
-                defultPhoto.HorizontalAlignment = HorizontalAlignment.Center;
-                defultPhoto.VerticalAlignment = VerticalAlignment.Center;
-                defultPhoto.FontFamily = new FontFamily("Arial Black");
-                defultPhoto.Content = "PHOTO";
+                Label defaultPhoto = new Label();
+                defaultPhoto.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 255));
+                defaultPhoto.Margin = new Thickness(3, 6, 0, 0);
+                defaultPhoto.Padding = new Thickness(0, 0, 0, 0);
+                defaultPhoto.Width = 40;
+                defaultPhoto.FontSize = 10;
+                defaultPhoto.HorizontalAlignment = HorizontalAlignment.Center;
+                defaultPhoto.VerticalAlignment = VerticalAlignment.Center;
+                defaultPhoto.FontFamily = new FontFamily("Arial Black");
+                defaultPhoto.Content = "PHOTO";
                 Random rnd = new Random((int)DateTime.Now.Ticks);
                 Photo.Background = new SolidColorBrush(Color.FromRgb((byte)rnd.Next(256), (byte)rnd.Next(256), (byte)rnd.Next(256)));
-                Photo.Children.Add(defultPhoto);
+                Photo.Children.Add(defaultPhoto);
             }
 
             Label LabelName = new Label();
@@ -426,8 +426,8 @@ namespace PrilaVik
             for (int i = 0; i < ContactList.Children.Count; i++)
             {
                 // Children[3] is the Invite button, the fourth child added by buildingContactItem.
-                Grid friedns = (ContactList.Children[i] as Button).Content as Grid;
-                if (friedns.Children[3].Equals(sourceInvite))
+                Grid contactItem = (ContactList.Children[i] as Button).Content as Grid;
+                if (contactItem.Children[3].Equals(sourceInvite))
                 {
                 }
             }
@@ -637,21 +637,21 @@ namespace PrilaVik
 
                 // The picture result is cached per friend id even when it is null. A failed
                 // download is therefore not retried on later rebuilds.
-                if (!g_friendPictrues.ContainsKey(f_id))
+                if (!g_friendPictures.ContainsKey(f_id))
                 {
                     String picLocation = downloadPictureFromWeb(friends.Data[i]);
-                    g_friendPictrues.Add(f_id, picLocation != null ? new Uri(picLocation) : null);
+                    g_friendPictures.Add(f_id, picLocation != null ? new Uri(picLocation) : null);
                 }
 
                 APIV2FriendMessage message = eSPORTSAPI.getFriendMessage(g_UserID, f_id);
-                string dataContnet = null;
+                string dataContent = null;
                 if (message.IsCommandSuccess() && message.Data != null && message.Data.Length != 0)
                 {
                     // Data[0] is taken as the preview line.
-                    dataContnet = message.Data[0].content;
+                    dataContent = message.Data[0].content;
                 }
-                Button friendItem = buildingFriendItem(f_id, friends.Data[i].fullname, dataContnet,
-                    g_friendPictrues[f_id]);
+                Button friendItem = buildingFriendItem(f_id, friends.Data[i].fullname, dataContent,
+                    g_friendPictures[f_id]);
                 FriendsList.Children.Add(friendItem);
             }
         }
@@ -739,25 +739,25 @@ namespace PrilaVik
             for (int i = 0; i < friends.Data.Length; i++)
             {
                 APIV2FriendMessage message = eSPORTSAPI.getFriendMessage(g_UserID, friends.Data[i].f_id);
-                String dataContnet = null;
+                String dataContent = null;
                 if (message.IsCommandSuccess() && message.Data != null && message.Data.Length > 0)
                 {
-                    dataContnet = null;
+                    dataContent = null;
                     // Walks from the last message back. The first one found that the friend sent
                     // to the user becomes the preview. appendingMessageList re-sorts by time, so
                     // this direction does not affect display order.
                     for (int j = message.Data.Length - 1; j >= 0; j--)
                     {
-                        if (dataContnet == null && message.Data[j].f_id.Equals(g_UserID))
+                        if (dataContent == null && message.Data[j].f_id.Equals(g_UserID))
                         {
-                            dataContnet = message.Data[j].content;
+                            dataContent = message.Data[j].content;
                         }
                         appendingMessageList(
                             message.Data[j].create_date, message.Data[j].m_id, message.Data[j].f_id,
                             message.Data[j].content, message.Data[j].fullname);
                     }
                 }
-                Button friendItem = buildingFriendItem(friends.Data[i].f_id, friends.Data[i].fullname, dataContnet);
+                Button friendItem = buildingFriendItem(friends.Data[i].f_id, friends.Data[i].fullname, dataContent);
                 FriendsList.Children.Add(friendItem);
             }
             ((MessagesList.Parent as ScrollViewer)).ScrollToEnd();
@@ -810,9 +810,9 @@ namespace PrilaVik
             if (f_id.Equals(g_UserID))
             {
                 Uri personalPic = null;
-                if (g_friendPictrues.ContainsKey(m_id))
+                if (g_friendPictures.ContainsKey(m_id))
                 {
-                    personalPic = g_friendPictrues[m_id];
+                    personalPic = g_friendPictures[m_id];
                 }
                 messageItem = buildingReceiveMessageItem(create_date, msg, name, personalPic);
             }

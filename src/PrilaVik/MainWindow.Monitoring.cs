@@ -30,10 +30,10 @@ namespace PrilaVik
     /// </summary>
     public partial class MainWindow : Window, INotifyPropertyChanged
     {
-        Dictionary<string, Uri> g_friendPictrues = new Dictionary<string, Uri>();
+        Dictionary<string, Uri> g_friendPictures = new Dictionary<string, Uri>();
         private DispatcherTimer JobScheduleTimer = new DispatcherTimer();
         private DispatcherTimer TimeWaiting = new DispatcherTimer();
-        private DateTime g_RecordCratedDate = DateTime.Now;
+        private DateTime g_RecordCreatedDate = DateTime.Now;
         Stopwatch TimeCount = new Stopwatch();
         BackgroundWorker Load = new BackgroundWorker();
         /// <summary>
@@ -265,7 +265,7 @@ namespace PrilaVik
             // handled is never set, so every message still goes on to default processing.
             return IntPtr.Zero;
         }
-        private void EventWating_Tick(object sender, EventArgs e)
+        private void EventWaiting_Tick(object sender, EventArgs e)
         {
         }
 
@@ -289,18 +289,18 @@ namespace PrilaVik
                           Data[(int)MainPage.EEpromData.Dpi2400Count] + Data[(int)MainPage.EEpromData.Dpi3200Count] + Data[(int)MainPage.EEpromData.Dpi4000Count] + Data[(int)MainPage.EEpromData.Dpi4800Count] + Data[(int)MainPage.EEpromData.Dpi5600Count] +
                           Data[(int)MainPage.EEpromData.Dpi6400Count] + Data[(int)MainPage.EEpromData.MiddleClickCount]);
 
-            int nScrool = g_nMouseScrollBySoftware + Data[(int)MainPage.EEpromData.MouseScroll];
+            int nScroll = g_nMouseScrollBySoftware + Data[(int)MainPage.EEpromData.MouseScroll];
             // Software distance is in raw report units and is divided by 800 before it is added:
             // 4000 units add 5.
             int nDistance = convertToDisplayUnits(Data[(int)MainPage.EEpromData.MoveDistance] + (g_nMouseDistanceBySoftware / 800));
-            int nLiftOfCount = g_nMouseLeftOffBySoftware + Data[(int)MainPage.EEpromData.LiftOffDistance];
+            int nLiftOffCount = g_nMouseLeftOffBySoftware + Data[(int)MainPage.EEpromData.LiftOffDistance];
 
             TOTALCLICKS.Content = nClicks;
             // nClicks / 200 is integer division done before the cast, so Floor already gets a
             // whole number: 450 clicks give 2.
             CLICKNITRO.Content = Math.Floor((double)(nClicks / 200));
             TOTALDISTANCE.Content = nDistance;
-            LIFTOFFCOUNT.Content = nLiftOfCount;
+            LIFTOFFCOUNT.Content = nLiftOffCount;
             MOVENITRO.Content = Math.Floor((double)(nDistance / 200));
 
             MouseTot1.Content = CLICKNITRO.Content;
@@ -331,7 +331,7 @@ namespace PrilaVik
                     MouseBarChart.Children.Add(CreateDataBar(MINData.Count, file_MA_Temp, m_BarColor));
                 }
 
-                updatingMouseDetailRecord(nClicks, nScrool, convertToRealUnits(nDistance), nLiftOfCount);
+                updatingMouseDetailRecord(nClicks, nScroll, convertToRealUnits(nDistance), nLiftOffCount);
  
             }
             catch (Exception) { }
@@ -353,7 +353,7 @@ namespace PrilaVik
         private void LoadDataProgress(object sender, DoWorkEventArgs e)
         {
 
-            int[] deviceMemory = readMouseEppromData();
+            int[] deviceMemory = readMouseEepromData();
             for (int i = 0; i < 3; i++)
             {
                 Data[i] = LoadEepromValue(bytesToDWord(i * 4, deviceMemory), Dataold[i], Data[i]);
@@ -450,7 +450,7 @@ namespace PrilaVik
         }
         private void Window_Closed(object sender, EventArgs e)
         {
-            WinFormComment.Comments.DisPosenotifyIcon();
+            WinFormComment.Comments.DisposeNotifyIcon();
         }
 
         private void Window_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
@@ -781,7 +781,7 @@ namespace PrilaVik
             {
                 Data[i] = 0;
             }
-            int[] deviceMemory = readMouseEppromData();
+            int[] deviceMemory = readMouseEepromData();
             for (int i = 0; i < 3; i++)
             {
                 Dataold[i] = bytesToDWord(i * 4, deviceMemory);
@@ -805,7 +805,7 @@ namespace PrilaVik
         /// (12 + 16 + 16). There is one GetMouseData call per byte. Without stats support or a
         /// selected mouse every byte is zero, so baselines and deltas stay zero.
         /// </summary>
-        private int[] readMouseEppromData()
+        private int[] readMouseEepromData()
         {
             int[] deviceMemory = new int[44];
             if (g_bSupportStatic && MouseDevice.Count > 0 && g_nCurrentConnectedMouse >= 0)

@@ -292,7 +292,7 @@ namespace PrilaVik
             MouseBarChart.Children.Clear();
             KeyboardDataList.Children.Clear();
             KeyboardBarChart.Children.Clear();
-            g_RecordCratedDate = DateTime.Now;
+            g_RecordCreatedDate = DateTime.Now;
         }
 
         private void recordingStop()

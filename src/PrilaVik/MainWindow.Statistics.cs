@@ -231,7 +231,7 @@ namespace PrilaVik
                 // shown or saved.
                 if (!IsLargerThanMinRequiredRecordingTime())
                 {
-			  ShowAlterMessage(languageManager.m_Messages[(int)kMessageID.LESS_THAN_2MINS].ToString(), 
+			  ShowAlertMessage(languageManager.m_Messages[(int)kMessageID.LESS_THAN_2MINS].ToString(), 
                                    (int)kMessageForm.FORM_COMMON_POPUP);
                     return;
                 }
@@ -248,7 +248,7 @@ namespace PrilaVik
                 // after a failed post it remains enabled.
                 byte[] buffer = collectingDeviceData();     //收集麼入數據
                 fileManager.savingStatFile(Define.StatFileName[g_nCurrentActivity], ref buffer);  //儲存成檔
-                loadingActivatyBulletinBoard((kActivities)g_nCurrentActivity);
+                loadingActivityBulletinBoard((kActivities)g_nCurrentActivity);
                 if (postingCurrentActivity())
                 {
                     BtnSaveCurrent.IsEnabled = false;
@@ -361,7 +361,7 @@ namespace PrilaVik
             {
                 savingAllRecordsAsFiles(result.Data);
             }
-            loadingActivatiesBulletinBoard();
+            loadingActivitiesBulletinBoard();
         }
 
          /* 將下載下等data進行分析並儲存至電腦端 */
@@ -399,7 +399,7 @@ namespace PrilaVik
             // The local file wins when it is newer than the record's create_date, and in that case
             // nothing is written.
             if (fileManager.isExistNewerStatFile(fileName, record.Active.create_date)) return false;
-            byte[] buffer = paringDeviceRecord(record);
+            byte[] buffer = parsingDeviceRecord(record);
             fileManager.savingStatFile(fileName, ref buffer);
             return true;
         }
@@ -693,7 +693,7 @@ namespace PrilaVik
         /// <summary>
         /// This refreshes all nine genre boards from their local files.
         /// </summary>
-        public void loadingActivatiesBulletinBoard()
+        public void loadingActivitiesBulletinBoard()
         {
             loadingBulletinBorad_ACT();
             loadingBulletinBorad_RTS();
@@ -709,7 +709,7 @@ namespace PrilaVik
         /// <summary>
         /// Only the named genre's board is refreshed. A value not listed refreshes nothing.
         /// </summary>
-        public void loadingActivatyBulletinBoard(kActivities activity)
+        public void loadingActivityBulletinBoard(kActivities activity)
         {
             switch (activity)
             {
@@ -750,7 +750,7 @@ namespace PrilaVik
         public void loadingBulletinBorad_ACT()
         {
             BulletinBoard board;
-            fileManager.loadingStatBulletinBorad(Define.StatFileName[(int)kActivities.kACT], out board);
+            fileManager.loadingStatBulletinBoard(Define.StatFileName[(int)kActivities.kACT], out board);
             ACT_DATE.Content = toMyDateFormat(board.date);
             ACT_TIME.Content = toMyTimeElapsedFormat(board.usedMinutes);
             ACT_MOUSE_CLICK.Content = board.clicks.ToString();
@@ -761,7 +761,7 @@ namespace PrilaVik
         public void loadingBulletinBorad_RTS()
         {
             BulletinBoard board;
-            fileManager.loadingStatBulletinBorad(Define.StatFileName[(int)kActivities.kRTS], out board);
+            fileManager.loadingStatBulletinBoard(Define.StatFileName[(int)kActivities.kRTS], out board);
             RTS_DATE.Content = toMyDateFormat(board.date);
             RTS_TIME.Content = toMyTimeElapsedFormat(board.usedMinutes);
             RTS_MOUSE_CLICK.Content = board.clicks.ToString();
@@ -772,7 +772,7 @@ namespace PrilaVik
         public void loadingBulletinBorad_ARPG()
         {
             BulletinBoard board;
-            fileManager.loadingStatBulletinBorad(Define.StatFileName[(int)kActivities.kARPG], out board);
+            fileManager.loadingStatBulletinBoard(Define.StatFileName[(int)kActivities.kARPG], out board);
             ARPG_DATE.Content = toMyDateFormat(board.date);
             ARPG_TIME.Content = toMyTimeElapsedFormat(board.usedMinutes);
             ARPG_MOUSE_CLICK.Content = board.clicks.ToString();
@@ -783,7 +783,7 @@ namespace PrilaVik
         public void loadingBulletinBorad_SLG()
         {
             BulletinBoard board;
-            fileManager.loadingStatBulletinBorad(Define.StatFileName[(int)kActivities.kSLG], out board);
+            fileManager.loadingStatBulletinBoard(Define.StatFileName[(int)kActivities.kSLG], out board);
             SLG_DATE.Content = toMyDateFormat(board.date);
             SLG_TIME.Content = toMyTimeElapsedFormat(board.usedMinutes);
             SLG_MOUSE_CLICK.Content = board.clicks.ToString();
@@ -794,7 +794,7 @@ namespace PrilaVik
         public void loadingBulletinBorad_FPS()
         {
             BulletinBoard board;
-            fileManager.loadingStatBulletinBorad(Define.StatFileName[(int)kActivities.kFPS], out board);
+            fileManager.loadingStatBulletinBoard(Define.StatFileName[(int)kActivities.kFPS], out board);
             FPS_DATE.Content = toMyDateFormat(board.date);
             FPS_TIME.Content = toMyTimeElapsedFormat(board.usedMinutes);
             FPS_MOUSE_CLICK.Content = board.clicks.ToString();
@@ -805,7 +805,7 @@ namespace PrilaVik
         public void loadingBulletinBorad_AVG()
         {
             BulletinBoard board;
-            fileManager.loadingStatBulletinBorad(Define.StatFileName[(int)kActivities.kAVG], out board);
+            fileManager.loadingStatBulletinBoard(Define.StatFileName[(int)kActivities.kAVG], out board);
             AVG_DATE.Content = toMyDateFormat(board.date);
             AVG_TIME.Content = toMyTimeElapsedFormat(board.usedMinutes);
             AVG_MOUSE_CLICK.Content = board.clicks.ToString();
@@ -816,7 +816,7 @@ namespace PrilaVik
         public void loadingBulletinBorad_RPG()
         {
             BulletinBoard board;
-            fileManager.loadingStatBulletinBorad(Define.StatFileName[(int)kActivities.kRPG], out board);
+            fileManager.loadingStatBulletinBoard(Define.StatFileName[(int)kActivities.kRPG], out board);
             RPG_DATE.Content = toMyDateFormat(board.date);
             RPG_TIME.Content = toMyTimeElapsedFormat(board.usedMinutes);
             RPG_MOUSE_CLICK.Content = board.clicks.ToString();
@@ -827,7 +827,7 @@ namespace PrilaVik
         public void loadingBulletinBorad_SPG()
         {
             BulletinBoard board;
-            fileManager.loadingStatBulletinBorad(Define.StatFileName[(int)kActivities.kSPG], out board);
+            fileManager.loadingStatBulletinBoard(Define.StatFileName[(int)kActivities.kSPG], out board);
             SPG_DATE.Content = toMyDateFormat(board.date);
             SPG_TIME.Content = toMyTimeElapsedFormat(board.usedMinutes);
             SPG_MOUSE_CLICK.Content = board.clicks.ToString();
@@ -838,7 +838,7 @@ namespace PrilaVik
         public void loadingBulletinBorad_OTHERS()
         {
             BulletinBoard board;
-            fileManager.loadingStatBulletinBorad(Define.StatFileName[(int)kActivities.kOTHERS], out board);
+            fileManager.loadingStatBulletinBoard(Define.StatFileName[(int)kActivities.kOTHERS], out board);
             OTHERS_DATE.Content = toMyDateFormat(board.date);
             OTHERS_TIME.Content = toMyTimeElapsedFormat(board.usedMinutes);
             OTHERS_MOUSE_CLICK.Content = board.clicks.ToString();

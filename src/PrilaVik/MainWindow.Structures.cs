@@ -69,7 +69,7 @@ namespace PrilaVik
         [StructLayout( LayoutKind.Sequential )]
         internal struct MINMAXINFO
         {
-            internal POINT ptReserverd;
+            internal POINT ptReserved;
             internal POINT ptMaxSize;
             internal POINT ptMaxPosition;
             internal POINT ptMinTrackSize;

@@ -32,7 +32,7 @@ namespace PrilaVik
             translatingPopupPage();
         }
 
-        private void createNativeMessagesy()
+        private void createNativeMessages()
         {
             // Each message is added together with a font entry, which keeps both lists aligned by
             // index. Every default here gets "0" as its font entry. Add or remove entries only in

@@ -28,7 +28,7 @@ namespace PrilaVik
         public int g_nSelectedFriend;
         private bool g_bLogOn;
         private string g_UserID;
-        private int g_AlterType;
+        private int g_AlertType;
         private List<CountryData> g_countryList;
         private string g_country_id;
         private bool g_memberSettingsChanged;
@@ -41,7 +41,7 @@ namespace PrilaVik
         private int g_nMouseScrollBySoftware;
         private int g_nMouseDistanceBySoftware;
         private int g_nMouseLeftOffBySoftware;
-        private MainPage.Macro.Macrox KeyData;
+        private MainPage.Macro.MacroEntry KeyData;
         private bool g_bSupportStatic;
         private int MouseCount;
         private int KeyboardCount;

@@ -75,7 +75,7 @@ namespace PrilaVik
         public const int kDataProcessDelay = 270;
         public const int kBackgroundProcessDelay = 5;
         public const string kInstallFile = "Setup.exe";
-        public const int kAutoLoinAfterSeconds = 5;
+        public const int kAutoLoginAfterSeconds = 5;
     }
 
 

@@ -55,7 +55,7 @@ namespace PrilaVik
         
     }
     // Varibale data for edit member information
-    public class MemberVaribaleData
+    public class MemberVariableData
     {
         public string m_id { get; set; }
         public string unit { get; set; }

@@ -128,7 +128,7 @@ namespace PrilaVik
         }
         #endregion
         #region Edit Member info, update activity
-        public static APIV2Result updatingMemberInfo( MemberVaribaleData data )
+        public static APIV2Result updatingMemberInfo( MemberVariableData data )
         {
             APIV2Result result = new APIV2Result();
             editMemberInfo editData = new editMemberInfo();
@@ -186,7 +186,7 @@ namespace PrilaVik
         {
             try{
                 WebClient c = new WebClient();
-                c.DownloadFile(Define.urlPictrues+fileName, folder+fileName);
+                c.DownloadFile(Define.urlPictures+fileName, folder+fileName);
             }
             catch (Exception ediException)
             {
@@ -505,7 +505,7 @@ namespace PrilaVik
     }
     public class editMemberInfo
     {
-        public MemberVaribaleData Data;
+        public MemberVariableData Data;
 
     }
 

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using HIDLib = MainPage;
 using Iris;
 using System.IO;
 using OpenHardwareMonitor;
@@ -209,11 +208,11 @@ namespace PritaTix
 
             InitializeComponent();
             //讀取語言檔案
-            HIDLib.Language.LoadLanguageFile();
-            HIDLib.Language.LanguageReturn();
+            MainPage.Language.LoadLanguageFile();
+            MainPage.Language.LanguageReturn();
 
-            HIDLib.Language.SetLanguage(Main.Children, 1033, HIDLib.Language.Lan);
-            Iris.UpdateUILanguage(1033, HIDLib.Language.Lan);
+            MainPage.Language.SetLanguage(Main.Children, 1033, MainPage.Language.Lan);
+            Iris.UpdateUILanguage(1033, MainPage.Language.Lan);
             Iris.SetLanCallBack(new Iris.Iris.LanguageCallBack(this.LanguageChanged));
 
             // The page buttons stay hidden until the first scan finds at least one device.
@@ -224,7 +223,7 @@ namespace PritaTix
             OpenHardwareMonitor.OpenHardwareMonitor.initOpenHardwareMonitor();
             // Scaling and the hardware monitor are set up before the handlers are attached, so
             // these changes do not fire RadioButton_Checked.
-            MainPage.SclaeForm.ScaleWindow(this, 1500);
+            MainPage.ScaleForm.ScaleWindow(this, 1500);
             this.ControlInitialize();
             Cursor = null;
         }
@@ -236,12 +235,12 @@ namespace PritaTix
         /// </summary>
         private void LanguageChanged(int Old, int New)
         {
-            HIDLib.Language.SetLanguage(Main.Children, Old, New);
+            MainPage.Language.SetLanguage(Main.Children, Old, New);
             MainPage.NotifyIconObject.CloseNotifyIcon();
             MainPage.NotifyIconObject.StartNotifyIcon(this);
             if (Iris.Visibility != Visibility.Visible)
             {
-                Iris.LanguageChenged(Old, New);
+                Iris.LanguageChanged(Old, New);
             }
         }
         #endregion
@@ -287,12 +286,12 @@ namespace PritaTix
                 {
                     if (Convert.ToByte(Temp[4 + 0][0]) != 0x07 || Convert.ToByte(Temp[0 + 0][1]) != 0x02)
                     {
-                        Iris.processUIRawInpuptMessage(Temp);
+                        Iris.processUIRawInputMessage(Temp);
                     }
                 }
                 else
                 {
-                    Iris.processUIRawInpuptMessage(Temp);
+                    Iris.processUIRawInputMessage(Temp);
                 }
                 #endregion
                 return IntPtr.Zero;

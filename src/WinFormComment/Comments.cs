@@ -33,7 +33,7 @@ namespace WinFormComment
             notifyIcon.Text = Title;
             notifyIcon.Visible = true;
         }
-        internal static void DisPosenotifyIcon()
+        internal static void DisposeNotifyIcon()
         {
             // Hide before disposing so the icon leaves the tray at once; the static icon is
             // unusable afterwards.

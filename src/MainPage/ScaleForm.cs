@@ -8,7 +8,7 @@ namespace MainPage
     /// <summary>
     /// Screen scaling for the windows and the tray menu.
     /// </summary>
-    static class SclaeForm
+    static class ScaleForm
     {
         /// <summary>
         /// The device transform of the screen: M11 and M22 are the horizontal and vertical DPI
