@@ -351,7 +351,7 @@ namespace MainPage
                 RawInput[2].dwFlags = 0x00000100;
                 RawInput[2].hwndTarget = Handle;
 
-                if (!NativeMethods.RegisterRawInputDevices(RawInput, (uint)3, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))
+                if (!NativeMethods.RegisterRawInputDevices(RawInput, 3, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))
                 {
                     throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error(), "ListeningWindow::RegisterRawInputDevices");
                 }
@@ -376,7 +376,7 @@ namespace MainPage
                 RawInput[0].dwFlags = 0x00000100;
                 RawInput[0].hwndTarget = Handle;
 
-                if (!NativeMethods.RegisterRawInputDevices(RawInput, (uint)1, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))
+                if (!NativeMethods.RegisterRawInputDevices(RawInput, 1, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))
                 {
                     throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error(), "ListeningWindow::RegisterRawInputDevices");
                 }
@@ -412,7 +412,7 @@ namespace MainPage
                 RawInput[2].dwFlags = 0x00000100;
                 RawInput[2].hwndTarget = Handle;
 
-                if (!NativeMethods.RegisterRawInputDevices(RawInput, (uint)3, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))
+                if (!NativeMethods.RegisterRawInputDevices(RawInput, 3, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))
                 {
                     throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error(), "ListeningWindow::RegisterRawInputDevices");
                 }
@@ -443,7 +443,7 @@ namespace MainPage
                 RawInput[2].dwFlags = 0x00000100;
                 RawInput[2].hwndTarget = Handle;
 
-                if (!NativeMethods.RegisterRawInputDevices(RawInput, (uint)3, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))
+                if (!NativeMethods.RegisterRawInputDevices(RawInput, 3, (uint)sizeof(RawHIDInput.RAWINPUTDEV)))
                 {
                     throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error(), "ListeningWindow::RegisterRawInputDevices");
                 }

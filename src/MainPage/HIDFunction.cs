@@ -85,7 +85,7 @@ namespace MainPage
                     return null;
 
                 //列舉出所有的HID裝置
-                interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
+                interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, 0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                 ArrayList OutputList = new ArrayList();
 
                 //開始逐一處理傳回的HID裝置
@@ -98,7 +98,7 @@ namespace MainPage
                         DevicePath = GetDevicePath(DeviceInfoList, ref DeviceInterfaceData);
                         if (DevicePath != null) OutputList.Add(DevicePath);
                         memberindex++;
-                        interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
+                        interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, 0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                     }
                 } while (interfaceFound);
 
@@ -364,7 +364,7 @@ namespace MainPage
                     return null;
 
                 //列舉出所有的HID裝置
-                interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
+                interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, 0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                 ArrayList OutputList = new ArrayList();
 
                 //開始逐一處理傳回的HID裝置
@@ -375,7 +375,7 @@ namespace MainPage
                         DevicePath = GetDevicePath(DeviceInfoList, ref DeviceInterfaceData);
                         if (DevicePath != null) OutputList.Add(DevicePath);
                         memberindex++;
-                        interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, (uint)0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
+                        interfaceFound = NativeMethods.SetupDiEnumDeviceInterfaces(DeviceInfoList, 0, ref HID_GUID, (uint)memberindex, ref DeviceInterfaceData);
                     }
                 } while (interfaceFound);
 
@@ -584,7 +584,7 @@ namespace MainPage
             PreparsedData2=IntPtr.Zero;
             try
             {
-                if ((IntPtr)OpenHIDHandle != NativeMethods.INVALID_HANDLE_VALUE)
+                if (OpenHIDHandle != NativeMethods.INVALID_HANDLE_VALUE)
                 {
                     NativeMethods.HidD_GetPreparsedData(OpenHIDHandle, ref PreparsedData2);
                     NativeMethods.HidP_GetCaps(PreparsedData2, ref OpenCapabilities);
@@ -612,7 +612,7 @@ namespace MainPage
                     //開啟函式回傳handle將handle指定給deviceData
                     OpenHIDHandle = NativeMethods.CreateFile(DevicePath.ToString(), 0, 3, System.IntPtr.Zero, 3, 0X80000000 | 0X40000000, System.IntPtr.Zero);
 
-                    if ((IntPtr)OpenHIDHandle != NativeMethods.INVALID_HANDLE_VALUE)
+                    if (OpenHIDHandle != NativeMethods.INVALID_HANDLE_VALUE)
                     {
                         // 1024 bytes of UTF-16 text hold at most 512 characters, including the
                         // terminator.
@@ -639,11 +639,11 @@ namespace MainPage
                                     {
                                         // The handle above is already closed. SetFeature and
                                         // GetFeature each open their own handle.
-                                        Functions.SetFeature(new byte[] { 0x00, 0xDF, 0xED, 0x00, 0x00, 0x00 }, DevicePath, (uint)9);
-                                        byte[] ID = Functions.GetFeature(0x00, DevicePath, (int)9);
+                                        Functions.SetFeature(new byte[] { 0x00, 0xDF, 0xED, 0x00, 0x00, 0x00 }, DevicePath, 9);
+                                        byte[] ID = Functions.GetFeature(0x00, DevicePath, 9);
                                         // A failed read leaves byte 2 at zero, so it also selects
                                         // name [4].
-                                        if (((int)ID[2]) == 0)
+                                        if (ID[2] == 0)
                                             A[0] = ShareCode.MouseDeviceName[4];
                                     }
                                     //100 LITE v1

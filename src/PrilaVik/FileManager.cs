@@ -486,7 +486,7 @@ namespace PrilaVik
                     byStatBuffer[i] = 0;
                 return byStatBuffer;
             }
-            readBuffer.BaseStream.Seek((long)previousRecordPosition, System.IO.SeekOrigin.Begin);
+            readBuffer.BaseStream.Seek(previousRecordPosition, System.IO.SeekOrigin.Begin);
             readBuffer.Read(currentRecordDate, 0, 160);
 
             Buffer.BlockCopy(BitConverter.GetBytes(BitConverter.ToDouble(currentStatData, (int)index) - BitConverter.ToDouble(previousStatData, (int)index)), 0, byStatBuffer, (int)index, 8);

@@ -489,7 +489,7 @@ namespace PrilaVik
                 int countryCode = Convert.ToInt32(memberData.country_id);
                 for (int i = 0; i < g_countryList.Count; i++)
                 {
-                    if (g_countryList[i].country_id == (int)countryCode)
+                    if (g_countryList[i].country_id == countryCode)
                     {
                         LOCATION.Text = g_countryList[i].country_name;
                         break;
@@ -760,7 +760,7 @@ namespace PrilaVik
         {
             g_angle += 22.5;
             RotateTransform rt = new RotateTransform(g_angle);
-            Waiting.RenderTransform = rt as RotateTransform;
+            Waiting.RenderTransform = rt;
         }
 
         #endregion Waiting Popup

@@ -37,7 +37,7 @@ namespace PrilaVik
                     MDevice.Text = MainPage.HIDFunction.MDeviceName[0].ToString();
 
                 // White, fully opaque, for a connected device.
-                MDevice.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(255))));
+                MDevice.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 255, 255, 255));
                 // Whenever a mouse is listed, DeviceSN[0] is read, so DeviceSN must hold at least
                 // one entry then. The match against SNAry[1] selects which start address is used.
                 if (MainPage.HIDFunction.DeviceSN[0].ToString() == MainPage.ShareCode.SNAry[1])
@@ -53,7 +53,7 @@ namespace PrilaVik
             {
                 MDevice.Text = "No Device";
                 // Grey with alpha 125 marks the "No Device" state.
-                MDevice.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(((System.Byte)(125)), ((System.Byte)(100)), ((System.Byte)(100)), ((System.Byte)(100))));
+                MDevice.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(125, 100, 100, 100));
             }
             if (KeyboardDevice.Count > 0)
             {
@@ -61,12 +61,12 @@ namespace PrilaVik
                 if (KDevice.Content == null && MainPage.HIDFunction.KDeviceName.Count > 0)
                     KDevice.Content = MainPage.HIDFunction.KDeviceName[0].ToString();
 
-                KDevice.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(255))));
+                KDevice.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 255, 255, 255));
             }
             else
             {
                 KDevice.Content = "No Device";
-                KDevice.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(((System.Byte)(125)), ((System.Byte)(100)), ((System.Byte)(100)), ((System.Byte)(100))));
+                KDevice.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(125, 100, 100, 100));
             }
         }
 

@@ -88,7 +88,7 @@ namespace PrilaVik
                         IntPtr handle = FindWindow(null, "PelbeRex PLUS+");
                         // The running copy answers WM_USERCHANGED with Show(), which undoes the
                         // Hide() done by the close button.
-                        SendMessage(handle, (uint)MainPage.Win32Sets.WM_USERCHANGED, 0, 0);
+                        SendMessage(handle, MainPage.Win32Sets.WM_USERCHANGED, 0, 0);
                         // 9 restores the window if it is minimized.
                         ShowWindowAsync(handle, 9);
                         SetForegroundWindow(handle);

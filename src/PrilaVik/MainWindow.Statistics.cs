@@ -31,46 +31,46 @@ namespace PrilaVik
                 int iFontSize = 0;
                 TabSet.Content     = languageManager.m_PageSetting[(int)kSettingItem.kSettingDevice].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingDevice].ToString());
-                if (iFontSize > 0) TabSet.FontSize = (double)iFontSize;
+                if (iFontSize > 0) TabSet.FontSize = iFontSize;
                 MY_ACCOUNT.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingAcct].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingAcct].ToString());
-                if (iFontSize > 0) MY_ACCOUNT.FontSize = (double)iFontSize;
+                if (iFontSize > 0) MY_ACCOUNT.FontSize = iFontSize;
                 MEASUREMENT_UNIT.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingMeasure].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingMeasure].ToString());
-                if (iFontSize > 0) MEASUREMENT_UNIT.FontSize = (double)iFontSize;
+                if (iFontSize > 0) MEASUREMENT_UNIT.FontSize = iFontSize;
                 FULL_NAME.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingFullName].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingFullName].ToString());
-                if (iFontSize > 0) FULL_NAME.FontSize = (double)iFontSize;
+                if (iFontSize > 0) FULL_NAME.FontSize = iFontSize;
                 GENDER1.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingGender].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingGender].ToString());
-                if (iFontSize > 0) GENDER1.FontSize = (double)iFontSize;
+                if (iFontSize > 0) GENDER1.FontSize = iFontSize;
                 BIRTHDAY1.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingBirthday].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingBirthday].ToString());
-                if (iFontSize > 0) BIRTHDAY1.FontSize = (double)iFontSize;
+                if (iFontSize > 0) BIRTHDAY1.FontSize = iFontSize;
                 LOCATION1.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingLocation].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingLocation].ToString());
-                if (iFontSize > 0) LOCATION1.FontSize = (double)iFontSize;
+                if (iFontSize > 0) LOCATION1.FontSize = iFontSize;
                 ACTIVITES_VIEWABLE.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingActivityViewable].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingActivityViewable].ToString());
-                if (iFontSize > 0) ACTIVITES_VIEWABLE.FontSize = (double)iFontSize;
+                if (iFontSize > 0) ACTIVITES_VIEWABLE.FontSize = iFontSize;
                 EVERYONE.Content   = languageManager.m_PageSetting[(int)kSettingItem.kSettingEveryone].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingEveryone].ToString());
-                if (iFontSize > 0) EVERYONE.FontSize = (double)iFontSize;
+                if (iFontSize > 0) EVERYONE.FontSize = iFontSize;
                 FRIENDS.Content    = languageManager.m_PageSetting[(int)kSettingItem.kSettingFriends].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingFriends].ToString());
-                if (iFontSize > 0) FRIENDS.FontSize = (double)iFontSize;
+                if (iFontSize > 0) FRIENDS.FontSize = iFontSize;
                 ME.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingMe].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingMe].ToString());
-                if (iFontSize > 0) ME.FontSize = (double)iFontSize;
+                if (iFontSize > 0) ME.FontSize = iFontSize;
                 ABOUT.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingAbout].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingAbout].ToString());
-                if (iFontSize > 0) ABOUT.FontSize = (double)iFontSize;
+                if (iFontSize > 0) ABOUT.FontSize = iFontSize;
                 VERSION1.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingVersion].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingVersion].ToString());
-                if (iFontSize > 0) VERSION1.FontSize = (double)iFontSize;
+                if (iFontSize > 0) VERSION1.FontSize = iFontSize;
                 SYNC_TIME1.Content = languageManager.m_PageSetting[(int)kSettingItem.kSettingSyncTime].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageSetting_Font[(int)kSettingItem.kSettingSyncTime].ToString());
-                if (iFontSize > 0) SYNC_TIME1.FontSize = (double)iFontSize;
+                if (iFontSize > 0) SYNC_TIME1.FontSize = iFontSize;
             }
         }
 
@@ -84,10 +84,10 @@ namespace PrilaVik
             {
                 TanLOG.Content      = languageManager.m_PageLogout[0].ToString();
                 int iFontSize = Convert.ToInt32(languageManager.m_PageLogout_Font[0].ToString());
-                if (iFontSize > 0) TanLOG.FontSize = (double)iFontSize;
+                if (iFontSize > 0) TanLOG.FontSize = iFontSize;
                 Alter_MESSAGE.Content = languageManager.m_PageLogout[5].ToString();
                 iFontSize = Convert.ToInt32(languageManager.m_PageLogout_Font[5].ToString());
-                if (iFontSize > 0) Alter_MESSAGE.FontSize = (double)iFontSize;
+                if (iFontSize > 0) Alter_MESSAGE.FontSize = iFontSize;
             }
         }
 
@@ -100,7 +100,7 @@ namespace PrilaVik
             {
                 MessageTitle.Content = languageManager.m_PopupPage[0].ToString();
                 int iFontSize = Convert.ToInt32(languageManager.m_PopupPage_Font[0].ToString());
-                if (iFontSize > 0) MessageTitle.FontSize = (double)iFontSize;
+                if (iFontSize > 0) MessageTitle.FontSize = iFontSize;
             }
         }
         #endregion

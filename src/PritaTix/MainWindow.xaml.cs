@@ -194,7 +194,7 @@ namespace PritaTix
 #pragma warning disable
                             IntPtr hWnd = FindWindow(null, this.Title);
 #pragma warning restore
-                            SendMessage(hWnd, (uint)MainPage.Win32Sets.WM_USERCHANGED, 0, 0);
+                            SendMessage(hWnd, MainPage.Win32Sets.WM_USERCHANGED, 0, 0);
                             ShowWindowAsync(hWnd, SW_RESTORE);//// 如果視窗最小化，則還原
                             SetForegroundWindow(hWnd);////叫用視窗
                         }
@@ -274,9 +274,9 @@ namespace PritaTix
                 Temp = MainPage.Functions.GetRawData(lParam);
                 string DeviceName = "";
                 uint pcbSize = 0;
-                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], 0x20000007, (IntPtr)IntPtr.Zero, ref pcbSize);
+                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], 0x20000007, IntPtr.Zero, ref pcbSize);
                 IntPtr pData = System.Runtime.InteropServices.Marshal.AllocHGlobal((int)pcbSize);
-                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], 0x20000007, (IntPtr)pData, ref pcbSize);
+                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], 0x20000007, pData, ref pcbSize);
                 DeviceName = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(pData);
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(pData);
                 // For a device whose name contains "1019", reports with byte 0x07 in Temp[4][0]
@@ -307,7 +307,7 @@ namespace PritaTix
             }
             // A second instance sends this message before it exits, so the window that is already
             // running shows itself again, for example after it was hidden to the tray.
-            if (Msg == (int)MainPage.Win32Sets.WM_USERCHANGED)
+            if (Msg == MainPage.Win32Sets.WM_USERCHANGED)
             {
                 this.Show();
                 return IntPtr.Zero;
@@ -807,27 +807,27 @@ namespace PritaTix
             {
                 if (DeviceButton.Name == "Device1")
                 {
-                    this.ShowChildWindow((string)Device[0][0], (string)Device[1][0], Device[6][0], Device[7][0], (int)Convert.ToInt32(Device[8][0].ToString(), 16), Device1Flag);
+                    this.ShowChildWindow((string)Device[0][0], (string)Device[1][0], Device[6][0], Device[7][0], Convert.ToInt32(Device[8][0].ToString(), 16), Device1Flag);
                     MainPage.Define.MouseDevice = Device[0][0].ToString();
                     this.Device1Flag = true;
                 }
                 else if (DeviceButton.Name == "Device2")
                 {
-                    this.ShowChildWindow((string)Device[0][1], (string)Device[1][1], Device[6][1], Device[7][1], (int)Convert.ToInt32(Device[8][1].ToString(), 16), Device2Flag);
+                    this.ShowChildWindow((string)Device[0][1], (string)Device[1][1], Device[6][1], Device[7][1], Convert.ToInt32(Device[8][1].ToString(), 16), Device2Flag);
                     MainPage.Define.MouseDevice = Device[0][1].ToString();
                     this.Device2Flag = true;
 
                 }
                 else if (DeviceButton.Name == "Device3")
                 {
-                    this.ShowChildWindow((string)Device[0][2], (string)Device[1][2], Device[6][2], Device[7][2], (int)Convert.ToInt32(Device[8][2].ToString(), 16), Device3Flag);
+                    this.ShowChildWindow((string)Device[0][2], (string)Device[1][2], Device[6][2], Device[7][2], Convert.ToInt32(Device[8][2].ToString(), 16), Device3Flag);
                     MainPage.Define.MouseDevice = Device[0][2].ToString();
                     this.Device3Flag = true;
 
                 }
                 else if (DeviceButton.Name == "Device4")
                 {
-                    this.ShowChildWindow((string)Device[0][3], (string)Device[1][3], Device[6][3], Device[7][3], (int)Convert.ToInt32(Device[8][3].ToString(), 16), Device4Flag);
+                    this.ShowChildWindow((string)Device[0][3], (string)Device[1][3], Device[6][3], Device[7][3], Convert.ToInt32(Device[8][3].ToString(), 16), Device4Flag);
                     MainPage.Define.MouseDevice = Device[0][3].ToString();
                     this.Device4Flag = true;
 
@@ -1343,7 +1343,7 @@ namespace PritaTix
                             {
                                 if (CurrentApp != NowApp)
                                 {
-                                    Iris.switchingUIProfile((byte)Convert.ToByte(LinkData[2]));
+                                    Iris.switchingUIProfile(Convert.ToByte(LinkData[2]));
                                     SendProfileNumber(Convert.ToInt32(LinkData[2]));
                                 }
                              }
