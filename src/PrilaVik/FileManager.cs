@@ -80,7 +80,7 @@ namespace PrilaVik
                 BinaryReader readBuffer = new BinaryReader(readFile);
 
 
-                if (16991046 != readBuffer.ReadInt32()) return false;
+                if (ProjectSettings.kFileID != readBuffer.ReadInt32()) return false;
 
                 readBuffer.ReadDouble();
                 year = readBuffer.ReadInt32();
@@ -127,7 +127,7 @@ namespace PrilaVik
                 BinaryReader readBuffer = new BinaryReader(readFile);
 
 
-                if (16991046 != readBuffer.ReadInt32()) return false;
+                if (ProjectSettings.kFileID != readBuffer.ReadInt32()) return false;
 
                 bulletinBoard.usedMinutes = readBuffer.ReadDouble() / 60;
                 year = readBuffer.ReadInt32();
@@ -176,16 +176,16 @@ namespace PrilaVik
 
             using (FileStream readFile = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
-                if (readFile.Length < 168)
+                if (readFile.Length < ProjectSettings.kFileHeader)
                     return byBuffer;
 
                 BinaryReader readBuffer = new BinaryReader(readFile);
 
-                if (16991046 != readBuffer.ReadInt32())
+                if (ProjectSettings.kFileID != readBuffer.ReadInt32())
                     return byBuffer;
 
-                readBuffer.BaseStream.Read(byBuffer, 4, 160);
-                uWriteBufferIndex += 160;
+                readBuffer.BaseStream.Read(byBuffer, 4, ProjectSettings.kMaxStatBlockSize);
+                uWriteBufferIndex += ProjectSettings.kMaxStatBlockSize;
 
                 int startPos = readBuffer.ReadInt32();
 
@@ -194,10 +194,10 @@ namespace PrilaVik
                     int sizeOfRead = (int)(readFile.Length - startPos);
                     long startPosition = startPos;
 
-                    if (sizeOfRead > 160)
+                    if (sizeOfRead > ProjectSettings.kMaxStatBlockSize)
                     {
-                        startPosition += 160;
-                        sizeOfRead -= 160;
+                        startPosition += ProjectSettings.kMaxStatBlockSize;
+                        sizeOfRead -= ProjectSettings.kMaxStatBlockSize;
                     }
                     readBuffer.BaseStream.Seek(startPosition, System.IO.SeekOrigin.Begin);
                     readBuffer.BaseStream.Read(byBuffer, (int)uWriteBufferIndex, sizeOfRead);
@@ -234,7 +234,7 @@ namespace PrilaVik
                 {
                     BinaryReader readBuffer = new BinaryReader(writeFile);
 
-                    if (16991046 != readBuffer.ReadInt32())
+                    if (ProjectSettings.kFileID != readBuffer.ReadInt32())
                     {
                         writeFile.SetLength(0);
                         bIsCreateNewRecord = true;
@@ -245,7 +245,7 @@ namespace PrilaVik
                         byStatBuffer = accumulatingStatData(ref readBuffer, ref byBuffer);
                         StartPos = readBuffer.ReadInt32();
                         if (StartPos == 0)
-                            StartPos = 168;
+                            StartPos = ProjectSettings.kFileHeader;
                     }
                 }
                 else
@@ -259,7 +259,7 @@ namespace PrilaVik
                 if (bIsCreateNewRecord == true)
                 {
                     writeBuffer.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
-                    byte[] byHeaderSignature = BitConverter.GetBytes(16991046);
+                    byte[] byHeaderSignature = BitConverter.GetBytes(ProjectSettings.kFileID);
                     writeBuffer.BaseStream.Write(byHeaderSignature, 0, 4);
                 }
                 else
@@ -267,10 +267,10 @@ namespace PrilaVik
                     writeBuffer.BaseStream.Seek(4, System.IO.SeekOrigin.Begin);
                 }
 
-                writeBuffer.BaseStream.Write(byStatBuffer, 0, 160);
+                writeBuffer.BaseStream.Write(byStatBuffer, 0, ProjectSettings.kMaxStatBlockSize);
 
-                if (writeFile.Length < 168)
-                    writeBuffer.Write(168);
+                if (writeFile.Length < ProjectSettings.kFileHeader)
+                    writeBuffer.Write(ProjectSettings.kFileHeader);
                 else
                     writeBuffer.Write((int)writeFile.Length);
 
@@ -293,11 +293,11 @@ namespace PrilaVik
 
             using (FileStream writeFile = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite))
             {
-                if (writeFile.Length < 168) { writeFile.SetLength(0); return; }
+                if (writeFile.Length < ProjectSettings.kFileHeader) { writeFile.SetLength(0); return; }
 
                 BinaryReader readBuffer = new BinaryReader(writeFile);
 
-                if (16991046 != readBuffer.ReadInt32()) { writeFile.SetLength(0); return; }
+                if (ProjectSettings.kFileID != readBuffer.ReadInt32()) { writeFile.SetLength(0); return; }
 
 
                 byte[] byStatBuffer = recoveringLastStatData(ref readBuffer);
@@ -320,13 +320,13 @@ namespace PrilaVik
 
                 writeBuffer.BaseStream.Seek(4, System.IO.SeekOrigin.Begin);
 
-                writeBuffer.BaseStream.Write(byStatBuffer, 0, 160);
+                writeBuffer.BaseStream.Write(byStatBuffer, 0, ProjectSettings.kMaxStatBlockSize);
   
                 writeBuffer.Write(iPreviousRecordPos);
 
                 writeFile.SetLength(iReadStartPosition);
 
-                if (writeFile.Length <= 168) writeFile.SetLength(0);
+                if (writeFile.Length <= ProjectSettings.kFileHeader) writeFile.SetLength(0);
             }
 
             return;
@@ -334,11 +334,11 @@ namespace PrilaVik
 
         public byte[] creatingNewStatDataHeader(ref byte[] byInBuffer)
         {
-            byte[] statBuffer = new byte[160];
+            byte[] statBuffer = new byte[ProjectSettings.kMaxStatBlockSize];
 
             uint readBufferIndex = 4;
 
-            Buffer.BlockCopy(byInBuffer, (int)readBufferIndex, statBuffer, 0, 160);
+            Buffer.BlockCopy(byInBuffer, (int)readBufferIndex, statBuffer, 0, ProjectSettings.kMaxStatBlockSize);
 
             DateTime today = DateTime.Now;
             Buffer.BlockCopy(BitConverter.GetBytes(today.Year), 0, statBuffer, 8, 4);
@@ -348,7 +348,7 @@ namespace PrilaVik
         }
         public byte[] accumulatingStatData(ref BinaryReader readBuffer, ref byte[] byInBuffer)
         {
-            byte[] statBuffer = new byte[160];
+            byte[] statBuffer = new byte[ProjectSettings.kMaxStatBlockSize];
 
             uint writeStatBufferIndex = 0;
             uint readBufferIndex = 4;
@@ -461,33 +461,33 @@ namespace PrilaVik
         }
         public byte[] recoveringLastStatData(ref BinaryReader readBuffer)
         {
-            byte[] byStatBuffer = new byte[160];
-            byte[] currentStatData = new byte[160];
-            byte[] previousStatData = new byte[160];
+            byte[] byStatBuffer = new byte[ProjectSettings.kMaxStatBlockSize];
+            byte[] currentStatData = new byte[ProjectSettings.kMaxStatBlockSize];
+            byte[] previousStatData = new byte[ProjectSettings.kMaxStatBlockSize];
 
-            byte[] currentRecordDate = new byte[160];
+            byte[] currentRecordDate = new byte[ProjectSettings.kMaxStatBlockSize];
             uint index = 0;
             readBuffer.BaseStream.Seek(4, System.IO.SeekOrigin.Begin);
 
 
-            readBuffer.Read(currentStatData, 0, 160);
+            readBuffer.Read(currentStatData, 0, ProjectSettings.kMaxStatBlockSize);
 
             Int32 startPos = readBuffer.ReadInt32();
 
             readBuffer.BaseStream.Seek(startPos, System.IO.SeekOrigin.Begin);
-            readBuffer.Read(previousStatData, 0, 160);
+            readBuffer.Read(previousStatData, 0, ProjectSettings.kMaxStatBlockSize);
 
             readBuffer.BaseStream.Seek(-4, System.IO.SeekOrigin.End);
             Int32 previousRecordPosition = readBuffer.ReadInt32();
 
             if (previousRecordPosition <= 0)
             {
-                for (int i = 0; i < 160; i++)
+                for (int i = 0; i < ProjectSettings.kMaxStatBlockSize; i++)
                     byStatBuffer[i] = 0;
                 return byStatBuffer;
             }
             readBuffer.BaseStream.Seek(previousRecordPosition, System.IO.SeekOrigin.Begin);
-            readBuffer.Read(currentRecordDate, 0, 160);
+            readBuffer.Read(currentRecordDate, 0, ProjectSettings.kMaxStatBlockSize);
 
             Buffer.BlockCopy(BitConverter.GetBytes(BitConverter.ToDouble(currentStatData, (int)index) - BitConverter.ToDouble(previousStatData, (int)index)), 0, byStatBuffer, (int)index, 8);
             index += 8;
@@ -519,7 +519,7 @@ namespace PrilaVik
             Buffer.BlockCopy(BitConverter.GetBytes(BitConverter.ToInt32(currentStatData, (int)index) - BitConverter.ToInt32(previousStatData, (int)index)), 0, byStatBuffer, (int)index, 4);
             index += 4;
 
-            Buffer.BlockCopy(currentRecordDate, (int)index, byStatBuffer, (int)index, (int)(160 - index));
+            Buffer.BlockCopy(currentRecordDate, (int)index, byStatBuffer, (int)index, (int)(ProjectSettings.kMaxStatBlockSize - index));
 
             return byStatBuffer;
         }

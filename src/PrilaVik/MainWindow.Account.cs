@@ -896,7 +896,7 @@ namespace PrilaVik
             StartListDevice.Interval = new TimeSpan(0, 0, 0, 0, 1);
             StartListDevice.Tick += new EventHandler(StartListDevice_Tick);
 
-            TimeWatch.Interval = new TimeSpan(0, 0, 0, 0, 270);
+            TimeWatch.Interval = new TimeSpan(0, 0, 0, 0, ProjectSettings.kDataProcessDelay);
             TimeWatch.Tick += new EventHandler(TimeWatch_Tick);
 
             g_IsActivedApp = true;

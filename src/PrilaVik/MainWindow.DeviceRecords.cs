@@ -42,11 +42,11 @@ namespace PrilaVik
                 // one entry then. The match against SNAry[1] selects which start address is used.
                 if (MainPage.HIDFunction.DeviceSN[0].ToString() == MainPage.ShareCode.SNAry[1])
                 {
-                    g_EepromStartAddress = 952;
+                    g_EepromStartAddress = ProjectSettings.kEepromStartAddress_321;
                 }
                 else
                 {
-                    g_EepromStartAddress = 32952;
+                    g_EepromStartAddress = ProjectSettings.kEepromStartAddress_200;
                 }
             }
             else
@@ -506,9 +506,9 @@ namespace PrilaVik
             if (g_IsActivedApp != IsActive)
             {
                 if (IsActive)
-                    TimeWatch.Interval = new TimeSpan(0, 0, 0, 0, 270);
+                    TimeWatch.Interval = new TimeSpan(0, 0, 0, 0, ProjectSettings.kDataProcessDelay);
                 else
-                    TimeWatch.Interval = new TimeSpan(0, 0, 0, 5, 0);
+                    TimeWatch.Interval = new TimeSpan(0, 0, 0, ProjectSettings.kBackgroundProcessDelay, 0);
                 g_IsActivedApp = IsActive;
             }
         }
@@ -548,7 +548,7 @@ namespace PrilaVik
 
             // The minute list stops growing at 1440 entries. This keeps the mouse list in
             // collectingDeviceData within the 40 KB buffer.
-            if (MINData.Count < 1440)
+            if (MINData.Count < ProjectSettings.kMaxStatisticRecords)
             {
                 // Elapsed.Minutes is only the 0-59 minute part of the elapsed time, not the total
                 // minutes.
@@ -606,7 +606,7 @@ namespace PrilaVik
             // The whole record must fit in 40,960 bytes. At most 1440 mouse entries are added, so
             // the mouse list takes at most 4 + 11,520 bytes. This method puts no cap on the
             // keyboard list.
-            byte[] bb = new byte[40 * 1024]; //40kbyte, (40byte * 1024 record => 40byte*1024*365)
+            byte[] bb = new byte[ProjectSettings.kMaxBufferSize]; //40kbyte, (40byte * 1024 record => 40byte*1024*365)
             int byteIndex = 4;
             // TotalSeconds is a double and fills 8 bytes. Every later field is a 4-byte int.
             Buffer.BlockCopy(BitConverter.GetBytes(TimeCount.Elapsed.TotalSeconds), 0, bb, byteIndex, 8); byteIndex += 8;//global timer
@@ -693,7 +693,7 @@ namespace PrilaVik
         /// </summary>
         public byte[] parsingDeviceRecord(syncDetail record)
         {
-            byte[] bb = new byte[40 * 1024]; //40kbyte, (40byte * 1024 record => 40byte*1024*365)
+            byte[] bb = new byte[ProjectSettings.kMaxBufferSize]; //40kbyte, (40byte * 1024 record => 40byte*1024*365)
             int byteIndex = 4;
             //Check string and copy the data
             if (!record.Sync.type.Equals("update", StringComparison.OrdinalIgnoreCase) &&
@@ -758,7 +758,7 @@ namespace PrilaVik
             // A stored length under 160 means the fixed block is incomplete. Offsets 4-171 are
             // zeroed so the labels show 0 instead of leftover bytes. Because the buffer comes in
             // by ref, the caller's array is changed too.
-            if (tempLen < 160)
+            if (tempLen < ProjectSettings.kMaxStatBlockSize)
             {
                 for (int i = 0; i < 168; i++)
                     byBuffer[byteIndex + i] = 0;

@@ -532,7 +532,7 @@ namespace PrilaVik
 
             // Allows at most 1440 minute entries (24 hours). After that the per-minute value keeps
             // growing against the last entry.
-            if (MINKeyboardData.Count < 1440)
+            if (MINKeyboardData.Count < ProjectSettings.kMaxStatisticRecords)
             {
                 // A new entry stores the running total at the start of the minute. Its row and a
                 // zero-height bar are added now and updated as keys arrive. bForce adds one
@@ -807,17 +807,17 @@ namespace PrilaVik
         /// </summary>
         private int[] readMouseEepromData()
         {
-            int[] deviceMemory = new int[44];
+            int[] deviceMemory = new int[ProjectSettings.kMouseEepromSize];
             if (g_bSupportStatic && MouseDevice.Count > 0 && g_nCurrentConnectedMouse >= 0)
             {
-                for (int i = 0; i < 44; i++)
+                for (int i = 0; i < ProjectSettings.kMouseEepromSize; i++)
                 {
-                    deviceMemory[i] = MainPage.Functions.GetMouseData(g_EepromStartAddress + i, MouseDevice[g_nCurrentConnectedMouse].ToString(), 9);
+                    deviceMemory[i] = MainPage.Functions.GetMouseData(g_EepromStartAddress + i, MouseDevice[g_nCurrentConnectedMouse].ToString(), ProjectSettings.kFeatureReportSize);
                 }
             }
             else
             {
-                for (int i = 0; i < 44; i++)
+                for (int i = 0; i < ProjectSettings.kMouseEepromSize; i++)
                 {
                     deviceMemory[i] = 0;
                 }

@@ -420,7 +420,7 @@ namespace PrilaVik
             // The mouse list is filled only for counts from 1 to 1439. The keyboard list below
             // also accepts 0. Both lists are cleared first, so an out-of-range count leaves them
             // empty.
-            if (listCount > 0 && listCount < 1440)
+            if (listCount > 0 && listCount < ProjectSettings.kMaxStatisticRecords)
             {
                 for (int i = 0; i < listCount; i++)
                 {
@@ -439,7 +439,7 @@ namespace PrilaVik
             listCount = BitConverter.ToInt32(byBuffer, btIndex); btIndex += 4;
 
             ActivityKeyboardDataList.Children.Clear();
-            if (listCount >= 0 && listCount < 1440)
+            if (listCount >= 0 && listCount < ProjectSettings.kMaxStatisticRecords)
             {
                 for (int i = 0; i < listCount; i++)
                 {

@@ -48,8 +48,8 @@ namespace PrilaVik
 
         //Mouse Occurred setting
         public const int kMouseEepromSize = 44;//single profile
-        public const int kEppromStartAddress_200 = 0x80B8;
-        public const int kEppromStartAddress_321 = 0x03B8;
+        public const int kEepromStartAddress_200 = 0x80B8;
+        public const int kEepromStartAddress_321 = 0x03B8;
 
         public const int kFeatureReportSize = 9;
         /// <summary>

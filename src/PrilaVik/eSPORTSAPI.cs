@@ -311,7 +311,7 @@ namespace PrilaVik
         {
             string strResult = null;
             HttpWebRequest webRq = (HttpWebRequest)System.Net.WebRequest.Create( url );
-            webRq.Timeout               = 20000;
+            webRq.Timeout               = ProjectSettings.kHttpTimeout;
             webRq.ContentType           = Define.httpContentType;
             webRq.ProtocolVersion       = HttpVersion.Version11;
             webRq.Method                = "POST";
@@ -338,7 +338,7 @@ namespace PrilaVik
             string endBoundary = string.Format( Define.formatEndBoundary, boundary );
             
             HttpWebRequest webRq = (HttpWebRequest)System.Net.WebRequest.Create( url );
-            webRq.Timeout               = 20000;
+            webRq.Timeout               = ProjectSettings.kHttpTimeout;
             webRq.ContentType           = contentType;
             webRq.ProtocolVersion       = HttpVersion.Version11;
             webRq.Method                = "POST";

@@ -267,16 +267,16 @@ namespace PritaTix
             // 0x00FF is WM_INPUT. The raw report is fetched first, then the device name is read
             // with RIDI_DEVICENAME (0x20000007) in two calls: the first gets the buffer size, the
             // second fills the buffer. The buffer is freed before the name is used.
-            if (Msg == 0x00FF)
+            if (Msg == MainPage.Win32Sets.WM_INPUT)
             {
                 #region RAW hook
                 ArrayList[] Temp = new ArrayList[9];
                 Temp = MainPage.Functions.GetRawData(lParam);
                 string DeviceName = "";
                 uint pcbSize = 0;
-                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], 0x20000007, IntPtr.Zero, ref pcbSize);
+                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], MainPage.Win32Sets.RIDI_DEVICENAME, IntPtr.Zero, ref pcbSize);
                 IntPtr pData = System.Runtime.InteropServices.Marshal.AllocHGlobal((int)pcbSize);
-                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], 0x20000007, pData, ref pcbSize);
+                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], MainPage.Win32Sets.RIDI_DEVICENAME, pData, ref pcbSize);
                 DeviceName = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(pData);
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(pData);
                 // For a device whose name contains "1019", reports with byte 0x07 in Temp[4][0]
@@ -300,7 +300,7 @@ namespace PritaTix
             // 0x001C is WM_ACTIVATEAPP. When this window is activated, a child process started
             // through LaunchAndWaitApplication, if one is running, is brought to the front
             // instead.
-            if (Msg == 0x001C)
+            if (Msg == MainPage.Win32Sets.WM_ACTIVATEAPP)
             {
                 ActivateApp();
                 return IntPtr.Zero;
