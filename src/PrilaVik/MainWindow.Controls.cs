@@ -113,6 +113,9 @@ namespace PrilaVik
         /// <summary>
         /// The start page has nine genre buttons, and the activities page has one RadioButton per
         /// genre for the same nine genres. Adding or removing a genre means changing both screens.
+        /// The nine genre prefixes ARPG, ACT, OTHERS, FPS, SPG, SLG, RTS, AVG and RPG recur in the
+        /// S1 buttons, the St radio buttons and the groups of nine labels per genre below. Adding a
+        /// genre means adding matching names in all three sets.
         /// </summary>
         internal Button S1ARPG = new Button { Name = "S1ARPG" };
         internal Button S1ACT = new Button { Name = "S1ACT" };
@@ -152,6 +155,8 @@ namespace PrilaVik
         /// There are exactly 105 of these labels, K1 to K105. Code that picks one by number must
         /// stay within 1 to 105. String Content containing a single underscore loses it to the
         /// access-key rule.
+        /// K1 to K105 are 105 labels numbered without gaps. Any code that builds these names from a
+        /// number must stay within 1 to 105.
         /// </summary>
         internal Label K1 = new Label { Name = "K1" };
         internal Label K2 = new Label { Name = "K2" };
@@ -261,6 +266,9 @@ namespace PrilaVik
         /// <summary>
         /// TKey1 to TKey10 each pair with the TKeyC label of the same number. The list here holds
         /// exactly ten entries, so any ranking shown must be cut to ten.
+        /// TKey and TKeyC come in pairs, a key label and its count label with the same number. The
+        /// numbering is shared across pages: 1 to 10 here, 11 to 20 after PageStatistics and 21 to
+        /// 30 after PageActivityStat. Each page's set therefore starts at a different offset.
         /// </summary>
         internal Label TKey1 = new Label { Name = "TKey1" };
         internal Label TKeyC1 = new Label { Name = "TKeyC1" };
@@ -362,6 +370,7 @@ namespace PrilaVik
         /// <summary>
         /// TKey11 to TKey20 repeat the ten-pair top-key layout on the statistics page. Index n of
         /// TKey goes with index n of TKeyC, just as on the keyboard page.
+        /// Continues the shared pair numbering at 11; the pairs for this page run to 20.
         /// </summary>
         internal Label TKey11 = new Label { Name = "TKey11" };
         internal Label TKeyC11 = new Label { Name = "TKeyC11" };
@@ -546,6 +555,7 @@ namespace PrilaVik
         /// <summary>
         /// TKey21 to TKey30 form the third ten-pair top-key block, this one on the activity detail
         /// page. The pairing of TKey and TKeyC by index holds here as well.
+        /// Continues the shared pair numbering at 21; the pairs for this page run to 30.
         /// </summary>
         internal Label TKey21 = new Label { Name = "TKey21" };
         internal Label TKeyC21 = new Label { Name = "TKeyC21" };
@@ -603,6 +613,9 @@ namespace PrilaVik
         /// <summary>
         /// A new Line has X1, Y1, X2 and Y2 all at 0 and no Stroke, so it stays invisible until
         /// both its coordinates and a stroke are set.
+        /// There are ten mouse chart lines here and ten keyboard chart lines, KeyboardCharLine1 to
+        /// KeyboardCharLine10, further down. Code that addresses them by index relies on both sets
+        /// staying at ten.
         /// </summary>
         internal Line MouseCharLine1 = new Line { Name = "MouseCharLine1" };
         internal Line MouseCharLine2 = new Line { Name = "MouseCharLine2" };

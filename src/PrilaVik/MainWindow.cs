@@ -57,36 +57,6 @@ namespace PrilaVik
         /// </summary>
         private static Mutex m_Mutex;
         /// <summary>
-        /// The internal fields from here down to _contentLoaded hold the elements given an x:Name
-        /// in the window's markup, and InitializeComponent fills them. If a name is changed on only
-        /// one side, the field stays null.
-        /// </summary>
-        /// <summary>
-        /// The nine genre prefixes ARPG, ACT, OTHERS, FPS, SPG, SLG, RTS, AVG and RPG recur in the
-        /// S1 buttons, the St radio buttons and the groups of nine labels per genre below. Adding a
-        /// genre means adding matching names in all three sets.
-        /// </summary>
-        /// <summary>
-        /// K1 to K105 are 105 labels numbered without gaps. Any code that builds these names from a
-        /// number must stay within 1 to 105.
-        /// </summary>
-        /// <summary>
-        /// TKey and TKeyC come in pairs, a key label and its count label with the same number. The
-        /// numbering is shared across pages: 1 to 10 here, 11 to 20 after PageStatistics and 21 to
-        /// 30 after PageActivityStat. Each page's set therefore starts at a different offset.
-        /// </summary>
-        /// <summary>
-        /// Continues the shared pair numbering at 11; the pairs for this page run to 20.
-        /// </summary>
-        /// <summary>
-        /// Continues the shared pair numbering at 21; the pairs for this page run to 30.
-        /// </summary>
-        /// <summary>
-        /// There are ten mouse chart lines here and ten keyboard chart lines, KeyboardCharLine1 to
-        /// KeyboardCharLine10, further down. Code that addresses them by index relies on both sets
-        /// staying at ten.
-        /// </summary>
-        /// <summary>
         /// InitializeComponent checks and sets this so the markup is loaded only once per instance.
         /// </summary>
         private bool _contentLoaded;
