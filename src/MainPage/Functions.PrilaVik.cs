@@ -91,14 +91,14 @@ namespace MainPage
                 ReturnArray = GetFeature(0, DevicePath, 9);
 
                 // Byte 5 of the first reply is kept so the second read can confirm it.
-                byte TempA = ReturnArray[5];
+                byte firstReadValue = ReturnArray[5];
 
                 SetFeature(new byte[] { 0x00, 0xDF, (byte)((Address) % 256), (byte)((Address) / 256), 0x00 }, DevicePath, 9);
                 ReturnArray = GetFeature(0, DevicePath, 9);
 
                 // If the two reads disagree, the reply is not trusted even when its header is
                 // valid.
-                if (ReturnArray[1] == 0xB0 && ReturnArray[2] == 0xC0 && TempA != ReturnArray[5])
+                if (ReturnArray[1] == 0xB0 && ReturnArray[2] == 0xC0 && firstReadValue != ReturnArray[5])
                 {
                     // Overwriting the header byte makes the loop condition see a non-matching
                     // reply, which forces another attempt.

@@ -514,19 +514,19 @@ namespace PrilaVik
         }
 
         /// <summary>
-        /// Called on each timer tick. C counts ticks, so statistics reload every 5th tick unless
+        /// Called on each timer tick. ticksSinceReload counts ticks, so statistics reload every 5th tick unless
         /// forced. At 270 ms that is about every 1.35 s, and at 5 s it is every 25 s.
         /// </summary>
         void ShowMouseData(bool bForce)
         {
             if (IsNotTimeToShowData())
                 return;
-            C++;
+            ticksSinceReload++;
             if (MouseDevice.Count != 0)
             {
-                if (bForce || C >= 5)
+                if (bForce || ticksSinceReload >= 5)
                 {
-                    C = 0;
+                    ticksSinceReload = 0;
                     if (g_bSupportStatic)
                     {
                         // A new worker is built only when the last one has finished, so at most

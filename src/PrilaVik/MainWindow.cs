@@ -45,7 +45,7 @@ namespace PrilaVik
         private bool g_bSupportStatic;
         private int MouseCount;
         private int KeyboardCount;
-        private int C;
+        private int ticksSinceReload;
         private System.Windows.Media.Color m_BarColor;
         private Label g_CurMSDISMIN;
         private Label g_CurMSCLCMIN;
