@@ -264,27 +264,25 @@ namespace PritaTix
                 #endregion
                 return IntPtr.Zero;
             }
-            // 0x00FF is WM_INPUT. The raw report is fetched first, then the device name is read
+            // The raw report is fetched first, then the device name is read
             // with RIDI_DEVICENAME (0x20000007) in two calls: the first gets the buffer size, the
             // second fills the buffer. The buffer is freed before the name is used.
             if (Msg == MainPage.Win32Sets.WM_INPUT)
             {
                 #region RAW hook
-                ArrayList[] Temp = new ArrayList[9];
-                Temp = MainPage.Functions.GetRawData(lParam);
-                string DeviceName = "";
+                ArrayList[] Temp = MainPage.Functions.GetRawData(lParam);
                 uint pcbSize = 0;
-                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], MainPage.Win32Sets.RIDI_DEVICENAME, IntPtr.Zero, ref pcbSize);
+                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0][(int)MainPage.eRawData.DeviceHandle], MainPage.Win32Sets.RIDI_DEVICENAME, IntPtr.Zero, ref pcbSize);
                 IntPtr pData = System.Runtime.InteropServices.Marshal.AllocHGlobal((int)pcbSize);
-                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0 + 0][2], MainPage.Win32Sets.RIDI_DEVICENAME, pData, ref pcbSize);
-                DeviceName = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(pData);
+                MainPage.RawHIDInput.GetRawInputDeviceInfo((IntPtr)Temp[0][(int)MainPage.eRawData.DeviceHandle], MainPage.Win32Sets.RIDI_DEVICENAME, pData, ref pcbSize);
+                string DeviceName = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(pData);
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(pData);
                 // For a device whose name contains "1019", reports with byte 0x07 in Temp[4][0]
                 // together with 0x02 in Temp[0][1] are dropped. Every other report from that
                 // device, and every report from any other device, goes to Iris.
-                if (DeviceName.Contains("1019") == true)
+                if (DeviceName.Contains("1019"))
                 {
-                    if (Convert.ToByte(Temp[4 + 0][0]) != 0x07 || Convert.ToByte(Temp[0 + 0][1]) != 0x02)
+                    if (Convert.ToByte(Temp[4][0]) != 0x07 || Convert.ToByte(Temp[0][(int)MainPage.eRawData.Type]) != 0x02)
                     {
                         Iris.processUIRawInputMessage(Temp);
                     }
@@ -297,7 +295,7 @@ namespace PritaTix
                 return IntPtr.Zero;
             }
 
-            // 0x001C is WM_ACTIVATEAPP. When this window is activated, a child process started
+            // When this window is activated, a child process started
             // through LaunchAndWaitApplication, if one is running, is brought to the front
             // instead.
             if (Msg == MainPage.Win32Sets.WM_ACTIVATEAPP)
