@@ -7,10 +7,6 @@ using System.Windows.Controls;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using System.Windows.Forms;
-using MessageBox = System.Windows.MessageBox;
-using Button = System.Windows.Controls.Button;
-using Path = System.IO.Path;
-using File = System.IO.File;
 using System.Windows.Markup;
 using System.Windows.Threading;
 

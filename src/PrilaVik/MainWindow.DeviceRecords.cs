@@ -16,7 +16,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Media;
 using Application = System.Windows.Forms.Application;
-using ToolTip = System.Windows.Forms.ToolTip;
 
 namespace PrilaVik
 {

@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Automation;
-using WCA = System.Windows.Automation;
 using System.Windows.Interop;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
