@@ -170,20 +170,20 @@ namespace MainPage {
                             // Items that are not ComboBoxItem, such as plain strings, are skipped.
                             if (Combox.Items[j].GetType().Name == "ComboBoxItem")
                             {
-                                ComboBoxItem CombitemString = (ComboBoxItem) Combox.Items[j];
+                                ComboBoxItem ComboItemString = (ComboBoxItem) Combox.Items[j];
 
-                                CombitemString.Content = PathTextUI(CombitemString.Content.ToString());
+                                ComboItemString.Content = PathTextUI(ComboItemString.Content.ToString());
 
                                 // An existing tooltip is translated. Otherwise the
                                 // already-translated content becomes the tooltip, so it is in the
                                 // same language.
-                                if (CombitemString.ToolTip != null)
+                                if (ComboItemString.ToolTip != null)
                                 {
-                                    CombitemString.ToolTip = PathTextUI(CombitemString.ToolTip.ToString()); ;
+                                    ComboItemString.ToolTip = PathTextUI(ComboItemString.ToolTip.ToString()); ;
                                 }
-                                else if (CombitemString.Content.ToString() != "")
+                                else if (ComboItemString.Content.ToString() != "")
                                 {
-                                    CombitemString.ToolTip = CombitemString.Content;
+                                    ComboItemString.ToolTip = ComboItemString.Content;
                                 }
                             }
                         }
@@ -410,17 +410,17 @@ namespace MainPage {
 
                             if (Combox.Items[j].GetType().Name == "ComboBoxItem")
                             {
-                                ComboBoxItem CombitemString = (ComboBoxItem) Combox.Items[j];
+                                ComboBoxItem ComboItemString = (ComboBoxItem) Combox.Items[j];
 
-                                CombitemString.Content = PathTextUIEX(CombitemString.Content.ToString(), Lan);
+                                ComboItemString.Content = PathTextUIEX(ComboItemString.Content.ToString(), Lan);
 
-                                if (CombitemString.ToolTip != null)
+                                if (ComboItemString.ToolTip != null)
                                 {
-                                    CombitemString.ToolTip = PathTextUIEX(CombitemString.ToolTip.ToString(), Lan); ;
+                                    ComboItemString.ToolTip = PathTextUIEX(ComboItemString.ToolTip.ToString(), Lan); ;
                                 }
-                                else if (CombitemString.Content.ToString() != "")
+                                else if (ComboItemString.Content.ToString() != "")
                                 {
-                                    CombitemString.ToolTip = CombitemString.Content;
+                                    ComboItemString.ToolTip = ComboItemString.Content;
                                 }
                             }
                         }

@@ -85,7 +85,7 @@ namespace PrilaVik
 
 
         internal static String StatFileNameFilter = "Statistics File(*.Sat)|*.sat";
-        internal static String ApplicatPath = "\\Valtetor\\PelbeRex PLUS\\";
+        internal static String ApplicationPath = "\\Valtetor\\PelbeRex PLUS\\";
         internal static String DownloadStorage = "Downlaod\\";
         internal static String PictureStorage = "Pictures\\";
         internal static String DeviceStorage = "Statistic\\";
@@ -93,8 +93,8 @@ namespace PrilaVik
 
 
         
-        internal static String ApplicatRegistryPath = "Valtetor\\PelbeRex PLUS";
-        internal static String ApplicatIDRegistry = "Process Handle";
+        internal static String ApplicationRegistryPath = "Valtetor\\PelbeRex PLUS";
+        internal static String ApplicationIDRegistry = "Process Handle";
 
         internal static String MemberField = "member=";
         internal static String ActiveDataField = "ActiveData=";

@@ -94,7 +94,7 @@ namespace PrilaVik
 
         /* 預設本機端檔案路徑 */
         public const string INI_FOLDER_PATH       = "";//本機執行路徑
-        public const string INI_RECIEV_FILE_PATH  = "";//暫存att1檔案路徑
+        public const string INI_RECEIVE_FILE_PATH  = "";//暫存att1檔案路徑
 
         /* 宣告自訂義Message */
         public const int WM_DEVICECHANGE         = 0x0219;              //用以偵測USB插拔變化

@@ -20,7 +20,7 @@ namespace PrilaVik
         public void initializeApplicationPath()
         {
 
-            createHomePath(PersonalDocumentFolder + Define.ApplicatPath);
+            createHomePath(PersonalDocumentFolder + Define.ApplicationPath);
 
             return;
 
@@ -28,7 +28,7 @@ namespace PrilaVik
         public void initializeUserPath(String userID)
         {
 
-            createHomePath(PersonalDocumentFolder + Define.ApplicatPath + userID + "\\");
+            createHomePath(PersonalDocumentFolder + Define.ApplicationPath + userID + "\\");
 
             return;
         }

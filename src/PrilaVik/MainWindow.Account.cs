@@ -862,7 +862,7 @@ namespace PrilaVik
             fileManager.initializeApplicationPath();
             registryManager.initializeApplicationRegistries();
             
-            registryManager.SetValue(Define.ApplicatIDRegistry, getMainWindowHandle().ToInt64());
+            registryManager.SetValue(Define.ApplicationIDRegistry, getMainWindowHandle().ToInt64());
 
             InitCommentEvent();
 
@@ -899,7 +899,7 @@ namespace PrilaVik
             TimeWatch.Interval = new TimeSpan(0, 0, 0, 0, ProjectSettings.kDataProcessDelay);
             TimeWatch.Tick += new EventHandler(TimeWatch_Tick);
 
-            g_IsActivedApp = true;
+            g_IsActivatedApp = true;
             this.Activated += new EventHandler(MainWindow_Activated);
 
             Arrow.RenderTransform = new RotateTransform(0);

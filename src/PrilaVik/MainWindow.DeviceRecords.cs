@@ -502,13 +502,13 @@ namespace PrilaVik
         /// </summary>
         void ProcessStatChanged()
         {
-            if (g_IsActivedApp != IsActive)
+            if (g_IsActivatedApp != IsActive)
             {
                 if (IsActive)
                     TimeWatch.Interval = new TimeSpan(0, 0, 0, 0, ProjectSettings.kDataProcessDelay);
                 else
                     TimeWatch.Interval = new TimeSpan(0, 0, 0, ProjectSettings.kBackgroundProcessDelay, 0);
-                g_IsActivedApp = IsActive;
+                g_IsActivatedApp = IsActive;
             }
         }
 

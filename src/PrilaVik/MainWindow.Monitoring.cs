@@ -66,7 +66,7 @@ namespace PrilaVik
         private int g_EepromStartAddress = 0x8138;
         private int g_nCurrentActivity = 1;
         public GeoLocation g_GeoLocation = new GeoLocation();
-        private bool g_IsActivedApp = true;
+        private bool g_IsActivatedApp = true;
         private bool m_EnableDeviceHotPlug = true;
         public MainWindow()
         {

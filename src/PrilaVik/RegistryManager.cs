@@ -11,7 +11,7 @@ namespace PrilaVik
         public void initializeApplicationRegistries()
         {
             using (RegistryKey software = Registry.CurrentUser.OpenSubKey( "SOFTWARE", true ))
-                m_Regkey = software.CreateSubKey( Define.ApplicatRegistryPath );
+                m_Regkey = software.CreateSubKey( Define.ApplicationRegistryPath );
         }
         /// \brief with string value
         /// sets a registry key for a specified value name and a string value. 

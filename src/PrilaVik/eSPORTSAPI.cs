@@ -188,7 +188,7 @@ namespace PrilaVik
                 WebClient c = new WebClient();
                 c.DownloadFile(Define.urlPictures+fileName, folder+fileName);
             }
-            catch (Exception ediException)
+            catch (Exception)
             {
                 return false;
             }
@@ -210,7 +210,7 @@ namespace PrilaVik
                 WebClient c = new WebClient();
                 c.DownloadFile(url, folder + fileName);
             }
-            catch (Exception ediException)
+            catch (Exception)
             {
                 return false;
             }
@@ -263,7 +263,7 @@ namespace PrilaVik
                 result.ConnectFailure = true;
                 return result;
             }
-            catch (Exception ediException)
+            catch (Exception)
             {
                 return result;
             }
@@ -284,7 +284,7 @@ namespace PrilaVik
                 result.ConnectFailure = true;
                 return result;
             }
-            catch (Exception ediException)
+            catch (Exception)
             {
                 return result;
             }
