@@ -155,8 +155,6 @@ namespace PrilaVik
         /// There are exactly 105 of these labels, K1 to K105. Code that picks one by number must
         /// stay within 1 to 105. String Content containing a single underscore loses it to the
         /// access-key rule.
-        /// K1 to K105 are 105 labels numbered without gaps. Any code that builds these names from a
-        /// number must stay within 1 to 105.
         /// </summary>
         internal Label K1 = new Label { Name = "K1" };
         internal Label K2 = new Label { Name = "K2" };
